@@ -1,0 +1,215 @@
+namespace RalvaTo {
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// Borderless popup for one pump. Closing it sets DialogResult: OK for a chosen delivery, Yes
+/// authorise, No stop, Retry stack, Cancel.
+/// </summary>
+internal class EZPopup : System.Windows.Forms.Form {
+    public EZPopup(EZPump pEZPump) {
+        // Cancel uses the same image for disabled and enabled, so it always looks available.
+        _cancelButton = new EZButton("CancelEnabled.bmp", "CancelEnabled.bmp", "CancelPressed.bmp", DialogResult.Cancel, null, '\0');
+        _delList = new EZDelListBox(pEZPump);
+        _authButton = new EZButton("AuthDisabled.bmp", "AuthEnabled.bmp", "AuthPressed.bmp", DialogResult.Yes, null, '\0');
+        _stackButton = new EZButton("StackDisabled.bmp", "StackEnabled.bmp", "StackPressed.bmp", DialogResult.Retry, null, '\0');
+        _stopButton = new EZButton("StopDisabled.bmp", "StopEnabled.bmp", "StopPressed.bmp", DialogResult.No, null, '\0');
+        _backGroundBmp = new Bitmap(typeof(EZPump), "Popup.bmp");
+        _pEZPump = pEZPump;
+        _descLabel = new Label();
+        _volumeLabel = new Label();
+        _valueLabel = new Label();
+       bool mustdispose=true;
+       try {
+        FormBorderStyle = FormBorderStyle.None;
+        Size = _backGroundBmp.Size;
+
+        MaximizeBox = false;
+        MinimizeBox = false;
+
+        this.CancelButton = _cancelButton;
+
+        this.StartPosition = FormStartPosition.CenterParent;
+
+     // Locate Buttons
+        int verticalcenter = _backGroundBmp.Height - _cancelButton.Height - 8; // 8 pixel margin bottom
+        // Each button slot is the Cancel button's width plus 7 pixels, starting 8 pixels in. With
+        // a 60-pixel button the lefts are 8, 75, 142 and 209, so all four buttons must share that
+        // width.
+        int EZButtonWidth = _cancelButton.Width + (ButtonOffset - 1);
+        Point buttonPoint0 = new Point(EZButtonWidth * 0 + ButtonOffset, verticalcenter);
+        _stopButton.Location        = buttonPoint0;
+        Point buttonPoint1 = new Point(EZButtonWidth * 1 + ButtonOffset, verticalcenter);
+        _authButton.Location        = buttonPoint1;
+        Point buttonPoint2 = new Point(EZButtonWidth * 2 + ButtonOffset, verticalcenter);
+        _stackButton.Location       = buttonPoint2;
+        Point buttonPoint3 = new Point(EZButtonWidth * 3 + ButtonOffset, verticalcenter);
+        _cancelButton.Location      = buttonPoint3;
+
+        Point listPoint = new Point(8, 28);
+        _delList.Location           = listPoint;
+        // The list fills the background less the header row and the button strip.
+        Size listSize = new Size(_backGroundBmp.Size.Width-15, _backGroundBmp.Size.Height-80);
+        _delList.Size               = listSize;
+        _delList.ScrollAlwaysVisible = true;
+
+        _descLabel.BorderStyle      = BorderStyle.Fixed3D;
+        _descLabel.TextAlign        = ContentAlignment.MiddleCenter;
+        _descLabel.Text             = _pEZPump.PumpName;
+        Size labelsize0 = new Size(120, 18);
+        _descLabel.Size             = labelsize0;
+        Point labelpoint0 = new Point(6, 5);
+        _descLabel.Location         = labelpoint0;
+
+        _volumeLabel.BorderStyle    = BorderStyle.Fixed3D;
+        _volumeLabel.TextAlign      = ContentAlignment.MiddleRight;
+        _volumeLabel.Text           = Utils.LoadStr(EZString.EZ_STR_VOLUME);
+        Size labelsize1 = new Size(62, 18);
+        _volumeLabel.Size           = labelsize1;
+        Point labelpoint1 = new Point(127, 5);
+        _volumeLabel.Location       = labelpoint1;
+
+        _valueLabel.BorderStyle     = BorderStyle.Fixed3D;
+        _valueLabel.TextAlign       = ContentAlignment.MiddleRight;
+        _valueLabel.Text            = Utils.LoadStr(EZString.EZ_STR_VALUE);
+        Size labelsize2 = new Size(65, 18);
+        _valueLabel.Size            = labelsize2;
+        Point labelpoint2 = new Point(190, 5);
+        _valueLabel.Location        = labelpoint2;
+
+        this.Controls.Add(_cancelButton);
+        this.Controls.Add(_authButton);
+        this.Controls.Add(_stackButton);
+        this.Controls.Add(_stopButton);
+
+        this.Controls.Add(_descLabel);
+        this.Controls.Add(_volumeLabel);
+        this.Controls.Add(_valueLabel);
+
+        this.Controls.Add(_delList);
+        _delList.DeliverySelected += new DeliverySelectedHandler(OnDeliverySelected);
+        mustdispose=false;
+        } finally {
+            if (mustdispose) { this.Dispose(true); }
+        }
+    }
+  private static int ButtonOffset = 8;
+  private EZButton _cancelButton;
+  private EZDelListBox _delList;
+  private EZButton _authButton;        
+  private EZButton _stackButton;       
+  private EZButton _stopButton;
+  private Bitmap _backGroundBmp;
+  private EZPump _pEZPump;
+  private Label _descLabel;
+  private Label _volumeLabel;
+  private Label _valueLabel;
+
+    /// <summary>
+    /// Sets each button from the pump state, then reloads the list newest first and selects the top
+    /// row.
+    /// </summary>
+    public override void Refresh() {
+        bool anyCurrentDelivery;
+        int cDel;
+       IEnumerator enumerator1 = null;
+        byte auth;
+        byte stop;
+        byte stack;
+        EZDelivery pDel;
+        EZDelivery thisDel = null;
+        pDel = null;
+
+        anyCurrentDelivery = false;
+        // Stops at the first delivery in state 1, and all three button rules below rely on it.
+        enumerator1 = _pEZPump._deliveries.GetEnumerator();
+        while (enumerator1.MoveNext()) { thisDel = (EZDelivery)enumerator1.Current;
+            if (thisDel._deliveryState == 1) {
+                anyCurrentDelivery = true;
+                break;
+                }
+            }
+
+        // Authorise is enabled in states 6 and 3 only when no delivery is current, in state 5 also
+        // when not in preset popup mode, and always in state 9.
+        if (( _pEZPump.PumpState!=6 || anyCurrentDelivery)   &&
+            ( _pEZPump.PumpState!=3 || anyCurrentDelivery)   &&
+            ( _pEZPump.PumpState!=5 || anyCurrentDelivery || _pEZPump.PopupMode!=EZPump.VPopupMode.POPUP_PRESET) &&
+            ( _pEZPump.PumpState!=9)) {
+            auth = 0;
+            } else {
+            auth = 1;
+            }
+        _authButton.Enabled = auth!=0 ? true : false;
+
+        // Stop is enabled in states 3, 5, 6, 7, 8 and 10, and in state 9 only while a hose is in
+        // use.
+        if (( _pEZPump.PumpState!=3)      &&
+            ( _pEZPump.PumpState!=5)      &&
+            ( _pEZPump.PumpState!=6)      &&
+            ((_pEZPump.PumpState!=9) || (_pEZPump.CurHoseID == -1))  &&
+            ( _pEZPump.PumpState!=7)      &&
+            ( _pEZPump.PumpState!=8)      &&
+            ( _pEZPump.PumpState!=10)) {
+            stop = 0;
+            } else {
+            stop = 1;
+            }
+        _stopButton.Enabled = stop!=0 ? true : false;
+
+        // Stacking needs a current delivery and stack mode 2 or 3.
+        if (anyCurrentDelivery && (_pEZPump.StackMode == 2 ||
+                                   _pEZPump.StackMode == 3)) {
+            stack = 1;
+            } else {
+            stack = 0;
+            }
+        _stackButton.Enabled = stack!=0 ? true : false;
+
+        _delList.BeginUpdate();
+        _delList.Items.Clear();
+        // Walked backwards, so the last delivery in the pump's list becomes item 0 and key '1'.
+        for (cDel = (_pEZPump._deliveries.Count-1); cDel>=0; cDel--) {
+            pDel = (EZDelivery)_pEZPump._deliveries[cDel];
+            _delList.Items.Add(pDel);
+            }
+        _delList.EndUpdate();
+        if (_delList.Items.Count>0) {
+            _delList.SelectedIndex = 0;
+            }
+        // Focus goes back to the list so number keys and Enter keep working after a refresh.
+        _delList.Focus();
+        }
+
+    private EZDelivery _selectedDelivery;
+    public EZDelivery SelectedDelivery {
+        get {
+            EZDelivery pRetDel = _selectedDelivery;
+            return pRetDel;
+            }
+        }
+
+    public void OnDeliverySelected(EZDelivery pDel) {
+        _selectedDelivery = pDel;
+        // Setting DialogResult closes a modal form; the caller then reads SelectedDelivery.
+        DialogResult = DialogResult.OK;
+        }
+
+    /** POPUP OVERRIDES **/
+    protected override void OnPaint(PaintEventArgs e) {
+        if (!this.Visible) { return; }
+        // Keeps the client area matched to the background bitmap on every paint.
+        this.ClientSize = _backGroundBmp.Size;
+        e.Graphics.DrawImage(_backGroundBmp, 0, 0);
+        }
+
+    protected override void OnActivated(EventArgs e) {
+        _delList.Focus();
+        base.OnActivated (e);
+        }
+
+}
+
+}
