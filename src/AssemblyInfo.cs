@@ -3,11 +3,11 @@ using System.Runtime.CompilerServices;
 
 // Information about this assembly is defined by the following attributes.
 
-[assembly: AssemblyTitle("")]
+[assembly: AssemblyTitle("RalvaTo")]
 [assembly: AssemblyDescription("")]
 [assembly: AssemblyConfiguration("")]
 [assembly: AssemblyCompany("")]
-[assembly: AssemblyProduct("")]
+[assembly: AssemblyProduct("RalvaTo")]
 [assembly: AssemblyCopyright("Copyright ©  2021")]
 [assembly: AssemblyTrademark("")]
 [assembly: AssemblyCulture("")]

@@ -113,6 +113,26 @@ internal class Module1
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int GetNextClientEvent([Out] int* p0, [Out] int* p1, [Out] char** p2);
 
+	[DllImport("RalvaTo.exe", EntryPoint = "GetNextSerialPortEvent", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern int GetNextSerialPortEvent([Out] int* p0, [Out] int* p1, [Out] short* p2, [Out] short* p3, [Out] char** p4);
+
+	[DllImport("RalvaTo.exe", EntryPoint = "GetNextZBEvent", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern int GetNextZBEvent([Out] int* p0, [Out] int* p1, [Out] long* p2, [Out] short* p3, [Out] short* p4, [Out] char** p5);
+
+	[DllImport("RalvaTo.exe", EntryPoint = "GetNextUVEEvent", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern int GetNextUVEEvent([Out] int* p0, [Out] int* p1, [Out] int* p2, [Out] int* p3, [Out] char** p4);
+
+	[DllImport("RalvaTo.exe", EntryPoint = "GetNextZBStatusEvent", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[SuppressUnmanagedCodeSecurity]
+	public unsafe static extern int GetNextZBStatusEvent([Out] int* p0, [Out] int* p1, [Out] long* p2, [Out] short* p3, [Out] short* p4, [Out] short* p5);
+
 	[DllImport("RalvaTo.exe", EntryPoint = "GetNextServerEvent", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1522,4 +1542,35 @@ internal class Module1
 		double result = dt.ToOADate();
 		return result;
 	}
+
+	/// <summary>
+	/// A BSTR copy of s for a native char* parameter; the caller frees it with SysFreeString. A
+	/// null string gives a null BSTR.
+	/// </summary>
+	internal unsafe static char* fo(string s)
+	{
+		if (s == null)
+			return null;
+		fixed (char* p = s)
+		{
+			return SysAllocStringLen(p, (uint)s.Length);
+		}
+	}
+
+	/// <summary>
+	/// The string resource numbered id in this process's module, "" when there is none.
+	/// </summary>
+	internal unsafe static string fp(int id)
+	{
+		char* buffer = stackalloc char[256];
+		int len = LoadStringW(GetModuleHandleA(null), (uint)id, buffer, 256);
+		return (len > 0) ? new string(buffer, 0, len) : "";
+	}
 }
+
+/// <summary>
+/// Opaque native window and module handles; only pointers to them are passed.
+/// </summary>
+internal struct HWND__ { }
+
+internal struct HINSTANCE__ { }

@@ -143,7 +143,7 @@ namespace RalvaTo
                 char* pServerName = Module1.fo(_serverName);
                 IntPtr handle = Handle;
                 res = Module1.ClientLogonEx(_clientID, _clientType, pServerName, (ushort)_callsPort,
-                                (ushort)_eventsPort, _callTimeout, (long)(-1), (long)handle.ToInt32(), WM_USER);
+                                (ushort)_eventsPort, _callTimeout, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
                 // Each string obtained from fo is released with SysFreeString once the native call
                 // has returned. The same pairing is kept in every wrapper below.
                 Module1.SysFreeString(pServerName);
@@ -151,7 +151,7 @@ namespace RalvaTo
             else
             {
                 IntPtr handle = Handle;
-                res = Module1.ClientLogon(_clientID, _clientType, (long)(-1), (long)handle.ToInt32(), WM_USER);
+                res = Module1.ClientLogon(_clientID, _clientType, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
             }
             // On success, event polling resumes and the host is told of the reconnection before
             // the custom client mask is restored.
@@ -263,7 +263,7 @@ namespace RalvaTo
                 // A closed socket is handled exactly like a -14 call result: pumps are reset, the
                 // host is notified, and a reconnect is scheduled. Otherwise the pending events are
                 // read.
-                if (Module1.CheckSocketClosed((void*)m.LParam) == -14)
+                if (Module1.CheckSocketClosed((long)m.LParam) == -14)
                     CheckResult(-14);
                 else CheckEvents();
             }
@@ -695,7 +695,7 @@ namespace RalvaTo
             IntPtr handle = Handle;
             // The -1 argument and the window handle are passed in the same form as in OnTimer. The
             // handle is where WM_USER notifications are posted.
-            int res = Module1.ClientLogon(ClientID, ClientType, (long)(-1), (long)handle.ToInt32(), WM_USER);
+            int res = Module1.ClientLogon(ClientID, ClientType, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
             if (res == 0)
             {
                 _clientID = ClientID;
@@ -721,7 +721,7 @@ namespace RalvaTo
             char* pServerName = Module1.fo(ServerName);
             IntPtr handle = Handle;
             int res = Module1.ClientLogonEx(ClientID, ClientType, pServerName, (ushort)CallPortNo,
-                    (ushort)EventsPortNo, CallTimeout, (long)(-1), (long)handle.ToInt32(), WM_USER);
+                    (ushort)EventsPortNo, CallTimeout, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
             Module1.SysFreeString(pServerName);
             // All connection settings are stored only after a successful logon, so OnTimer
             // reconnects with the last parameters that worked.

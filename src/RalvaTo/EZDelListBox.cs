@@ -5,11 +5,6 @@ using System.Windows.Forms;
 using System.Globalization;
 
 /// <summary>
-/// Raised with the delivery the user chose by click, Enter or a number key.
-/// </summary>
-delegate void DeliverySelectedHandler(EZDelivery eZDelivery);
-
-/// <summary>
 /// Owner-drawn list of a pump's deliveries: icon, position number, grade, volume and value, in
 /// fixed-width columns.
 /// </summary>
@@ -95,7 +90,7 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
 		// The shared format is switched to right-aligned for the number columns; it is reset to
 		// Near at the top of each draw.
 		_drawFormat.Alignment = StringAlignment.Far;
-		volText = _pEZPump.DoubleToString(eZDelivery._volume, "F", 7, _pEZPump.VolumeDspFormat);
+		volText = _pEZPump.DoubleToString(eZDelivery._volume, "F", 7, (TDisplayFormat)_pEZPump.VolumeDspFormat);
         // The unit letter is added only when it fits the seven-character width, so long volumes
         // show no unit.
         if (volText.Length<7) {
@@ -107,7 +102,7 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
             }
             volText = volText + unitLetter;
 		}
-		valText = _pEZPump.DoubleToString(eZDelivery._value, "C", 7, _pEZPump.ValueDspFormat);
+		valText = _pEZPump.DoubleToString(eZDelivery._value, "C", 7, (TDisplayFormat)_pEZPump.ValueDspFormat);
 
         // The larger font is used only when both values are six characters or less, so the two
         // columns match.

@@ -94,20 +94,6 @@ namespace RalvaTo
 	/// </summary>
 	public delegate void StatusEventEx2Handler(EZPump Sender, short State, short ReservedFor, int ReservedBy, int HoseID, int HoseNumber, int HosePhysicalNumber, int GradeID, int GradeNumber, string GradeName, string ShortGradeName, short PriceLevel, double Price, double Volume, double Value, short StackSize, long Tag, int AttendantID, int AttendantNumber, string AttendantName, long AttendantTag, int CardClientID, int CardClientNumber, string CardClientName, long CardClientTag, double CurFlowRate, double PeakFlowRate);
 
-	public delegate void TankStatusEventHandler(EZTank Sender, double GaugeVolume, double GaugeTCVolume, double GaugeUllage, double GaugeTemperature, double GaugeLevel, double GaugeWaterVolume, double GaugeWaterLevel);
-
-	/// <summary>
-	/// This is TankStatusEventHandler with tank and probe details appended; the gauge readings keep
-	/// their positions.
-	/// </summary>
-	public delegate void TankStatusEventExHandler(EZTank Sender, double GaugeVolume, double GaugeTCVolume, double GaugeUllage, double GaugeTemperature, double GaugeLevel, double GaugeWaterVolume, double GaugeWaterLevel, int TankNumber, string TankName, int GradeID, string GradeName, short Type, double Capacity, double Diameter, int GaugeID, short ProbeNo);
-
-	/// <summary>
-	/// This is TankStatusEventExHandler with State and AlarmsMask appended. AlarmsMask is an int,
-	/// so a handler can test individual bits.
-	/// </summary>
-	public delegate void TankStatusEventEx2Handler(EZTank Sender, double GaugeVolume, double GaugeTCVolume, double GaugeUllage, double GaugeTemperature, double GaugeLevel, double GaugeWaterVolume, double GaugeWaterLevel, int TankNumber, string TankName, int GradeID, string GradeName, short Type, double Capacity, double Diameter, int GaugeID, short ProbeNo, short State, int AlarmsMask);
-
 	/// <summary>
 	/// The parameter named pAttendantNumber breaks the naming pattern of its neighbours. Callers
 	/// using named arguments must use that exact name.
