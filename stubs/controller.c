@@ -1671,12 +1671,19 @@ static Delivery *set_delivery(int32_t id, int32_t hoseID, int16_t state, int16_t
 	return d;
 }
 
+/* A written delivery is told of, and so is its pump, whose stack may have changed. */
 static int delivery_set(Delivery *d)
 {
+	Hose *h;
+	Pump *p;
+
 	if (d == NULL)
 		return ERR_FULL;
 	trigger(T_DELIVERY, d->id);
 	push_delivery(d);
+	h = hoses_find(d->hoseID);
+	if (h != NULL && (p = pumps_find(h->pumpID)) != NULL)
+		push_pump(p);
 	return OK;
 }
 
