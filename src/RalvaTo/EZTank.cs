@@ -275,6 +275,10 @@ namespace RalvaTo
 		private System.Drawing.StringFormat _drawFormat;
 
 		private bool				_isResponding;
+		/// <summary>
+		/// Set by StatusEventSink when the last reading lowered the gauge volume.
+		/// </summary>
+		private bool				_falling;
 
 		private void InitializeControl() 
 		{
@@ -857,6 +861,7 @@ namespace RalvaTo
 				Invalidate ();
 			}
 
+			_falling = (GaugeVolume < _gaugeVolume);
 			_gaugeVolume = GaugeVolume;
 			_gaugeTCVolume = GaugeTCVolume;
 			_gaugeUllage = GaugeUllage;
@@ -940,6 +945,61 @@ namespace RalvaTo
 			// Always returns 0; the caller cannot learn anything from the result.
 			return 0;
 		}
+		/// <summary>
+		/// Draws the 160 by 160 layout: number and name at the top, the tank with its product
+		/// filled in proportion to GaugeVolume / Capacity and the water below it, the trend icon at
+		/// the top right, then the grade, the gauge volume and the ullage at the bottom. A tank that
+		/// does not respond shows the error image instead of its contents.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			if(!Visible) return;
+
+			RectangleF numberRect = new RectangleF(2, 2, 30, 18);
+			RectangleF nameRect = new RectangleF(32, 4, 126, 16);
+			Rectangle tankRect = new Rectangle(30, 22, _tankBMP.Width, _tankBMP.Height);
+			RectangleF gradeRect = new RectangleF(0, 133, 160, 13);
+			RectangleF volumeRect = new RectangleF(0, 145, 80, 15);
+			RectangleF ullageRect = new RectangleF(80, 145, 80, 15);
+			SolidBrush brush = new SolidBrush(Color.Black);
+
+			_drawFormat.Alignment = StringAlignment.Near;
+			if (_number > 0)
+				e.Graphics.DrawString(_number.ToString("00"), _numberFont, brush, numberRect, _drawFormat);
+			e.Graphics.DrawString(_name, _textFont, brush, nameRect, _drawFormat);
+
+			if (_isResponding)
+			{
+				e.Graphics.DrawImage(_tankBMP, tankRect.Left, tankRect.Top);
+				// The contents fill the inside of the tank image from its bottom up.
+				Rectangle inside = Rectangle.Inflate(tankRect, -4, -4);
+				if (_capacity > 0)
+				{
+					int product = (int)(inside.Height * Math.Min(1.0, Math.Max(0.0, _gaugeVolume / _capacity)));
+					int water = (int)(inside.Height * Math.Min(1.0, Math.Max(0.0, _gaugeWaterVolume / _capacity)));
+					brush.Color = Color.FromArgb(240, 170, 0);
+					e.Graphics.FillRectangle(brush, inside.Left, inside.Bottom - product, inside.Width, product);
+					brush.Color = Color.FromArgb(0, 90, 200);
+					e.Graphics.FillRectangle(brush, inside.Left, inside.Bottom - water, inside.Width, water);
+				}
+				if (_state == 2)
+					e.Graphics.DrawImage(_risingBMP, 140, 24);
+				else if (_falling)
+					e.Graphics.DrawImage(_fallingBMP, 140, 24);
+			}
+			else
+			{
+				e.Graphics.DrawImage(_errorBMP, tankRect.Left, tankRect.Top);
+			}
+
+			brush.Color = Color.Black;
+			_drawFormat.Alignment = StringAlignment.Center;
+			e.Graphics.DrawString(_gradeName, _textFont, brush, gradeRect, _drawFormat);
+			e.Graphics.DrawString(_gaugeVolume.ToString("F0"), _valuesFont, brush, volumeRect, _drawFormat);
+			e.Graphics.DrawString(_gaugeUllage.ToString("F0"), _valuesFont, brush, ullageRect, _drawFormat);
+			brush.Dispose();
+		}
+
 		public EZClient EZClient
 		{
 			set

@@ -1,3 +1,4 @@
+using System.Drawing;
 using Xunit;
 
 namespace RalvaTo.Tests
@@ -25,6 +26,46 @@ namespace RalvaTo.Tests
                 Assert.True(Forecourt.WaitFor(() => seen == 7250));
                 Assert.Equal(7250, tank.GaugeVolume);
                 Assert.Equal(80, tank.GaugeWaterVolume);
+            }
+        }
+        static int ProductPixels(EZTank tank)
+        {
+            using (Bitmap shot = new Bitmap(160, 160))
+            {
+                tank.DrawToBitmap(shot, new Rectangle(0, 0, 160, 160));
+                int count = 0;
+                for (int y = 0; y < 160; y++)
+                    if (shot.GetPixel(80, y).ToArgb() == Color.FromArgb(240, 170, 0).ToArgb()) count++;
+                return count;
+            }
+        }
+
+        [Fact]
+        public void TankIsDrawnToItsLevelOrAsNotResponding()
+        {
+            using (Forecourt site = new Forecourt())
+            {
+                site.AddPump(18, 18);
+                EZTank tank = new EZTank();
+                site.Form.Controls.Add(tank);
+                tank.ID = 18;
+                tank.EZClient = site.Client;
+                int atSixThousand = ProductPixels(tank);
+                Assert.Equal(0, Forecourt.SimTankGauge(18, 9000, 0, 15));
+                Assert.True(Forecourt.WaitFor(() => tank.GaugeVolume == 9000));
+                Assert.True(ProductPixels(tank) > atSixThousand);
+                Assert.True(atSixThousand > 0);
+
+                EZTank unknown = new EZTank();
+                site.Form.Controls.Add(unknown);
+                unknown.ID = 999;
+                unknown.EZClient = site.Client;
+                using (Bitmap shot = new Bitmap(160, 160))
+                {
+                    unknown.DrawToBitmap(shot, new Rectangle(0, 0, 160, 160));
+                    Assert.Equal(Color.FromArgb(200, 0, 0).ToArgb(), shot.GetPixel(40, 30).ToArgb());
+                }
+                Assert.Equal(0, ProductPixels(unknown));
             }
         }
     }
