@@ -9,7 +9,7 @@ internal class EZDelivery {
     // A negative age means it timed out.
     private int _age;
     public EZDelivery(int DeliveryID, int HoseID, short HoseNumber, int GradeID, String GradeName, String ShortGradeName, short PriceLevel, double Price, double Volume, double Value, short DeliveryState, short DeliveryType, int LockedBy, int ReservedBy, int Age, DateTime CompletedDT, int AttendantID, double VolumeETot, double Volume2ETot, double ValueETot) {
-        _age                    = Age;
+        this.Age                = Age;
         _deliveryID             = DeliveryID;
         _hoseID                 = HoseID;
         _hoseNumber             = HoseNumber;
@@ -62,8 +62,7 @@ internal class EZDelivery {
             // getting current time relative to the last time it was set
             age = Math.Abs(_age);
             // Adds the whole seconds elapsed since the setter ran, so age 5 set 12.7 seconds ago
-            // reads 17. If only the constructor set _age, _ageSetDT is still the default and the
-            // result is huge.
+            // reads 17.
             age += (int)((now.Ticks - _ageSetDT.Ticks) / TimeSpan.TicksPerSecond);
             return age;
         }

@@ -75,9 +75,9 @@ namespace RalvaTo.Tests
                 Assert.Equal(0, pump.StackCurrentDelivery());
                 Sale(pump, 10, 5);
                 Assert.True(Forecourt.WaitFor(() => pump._deliveries.Count == 2));
-                int selected = 0;
+                int selected = 0, selectedAge = -1;
                 double selectedVolume = 0;
-                pump.DeliverySelectedEvent += (sender, id, hoseID, hoseNumber, gradeID, gradeName, shortGradeName, level, price, volume, value, state, type, lockedBy, reservedBy, age, completed, attendantID) => { selected = id; selectedVolume = volume; };
+                pump.DeliverySelectedEvent += (sender, id, hoseID, hoseNumber, gradeID, gradeName, shortGradeName, level, price, volume, value, state, type, lockedBy, reservedBy, age, completed, attendantID) => { selected = id; selectedVolume = volume; selectedAge = age; };
                 bool authEnabled = true, stopEnabled = true, stackEnabled = false;
 
                 Forecourt.WhenShown("EZPopup", form =>
@@ -92,6 +92,7 @@ namespace RalvaTo.Tests
                 Assert.True(authEnabled == false && stackEnabled == true);
                 Assert.True(stopEnabled);
                 Assert.Equal(5, selectedVolume);
+                Assert.InRange(selectedAge, 0, 60);
                 Assert.True(selected > 0);
             }
         }
