@@ -60,6 +60,15 @@ namespace RalvaTo.Tests
             return pump;
         }
 
+        public EZTank LinkTank(int tankID)
+        {
+            EZTank tank = new EZTank();
+            Form.Controls.Add(tank);
+            tank.ID = tankID;
+            tank.EZClient = Client;
+            return tank;
+        }
+
         /// <summary>
         /// Runs act on the first shown form of that type once it is up, as a user would act on a
         /// modal popup while DoPopup waits for it.

@@ -11,10 +11,7 @@ namespace RalvaTo.Tests
             using (Forecourt site = new Forecourt())
             {
                 site.AddPump(12, 12);
-                EZTank tank = new EZTank();
-                site.Form.Controls.Add(tank);
-                tank.ID = 12;
-                tank.EZClient = site.Client;
+                EZTank tank = site.LinkTank(12);
                 Assert.Equal(12, tank.Number);
                 Assert.Equal("Tank 12", tank.TankName);
                 Assert.Equal(10000, tank.Capacity);
@@ -46,20 +43,14 @@ namespace RalvaTo.Tests
             using (Forecourt site = new Forecourt())
             {
                 site.AddPump(18, 18);
-                EZTank tank = new EZTank();
-                site.Form.Controls.Add(tank);
-                tank.ID = 18;
-                tank.EZClient = site.Client;
+                EZTank tank = site.LinkTank(18);
                 int atSixThousand = ProductPixels(tank);
                 Assert.Equal(0, Forecourt.SimTankGauge(18, 9000, 0, 15));
                 Assert.True(Forecourt.WaitFor(() => tank.GaugeVolume == 9000));
                 Assert.True(ProductPixels(tank) > atSixThousand);
                 Assert.True(atSixThousand > 0);
 
-                EZTank unknown = new EZTank();
-                site.Form.Controls.Add(unknown);
-                unknown.ID = 999;
-                unknown.EZClient = site.Client;
+                EZTank unknown = site.LinkTank(999);
                 using (Bitmap shot = new Bitmap(160, 160))
                 {
                     unknown.DrawToBitmap(shot, new Rectangle(0, 0, 160, 160));
