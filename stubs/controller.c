@@ -158,8 +158,12 @@ static int logged_on;
 static int client_id = -1;
 static int client_key;
 
-#define CHECK() do { if (server_down) return ERR_SOCKET_CLOSED; \
-	if (!logged_on) return ERR_NOT_CONNECTED; } while (0)
+static int connection(void)
+{
+	return server_down ? ERR_SOCKET_CLOSED : !logged_on ? ERR_NOT_CONNECTED : OK;
+}
+
+#define CHECK() do { int state_ = connection(); if (state_ != OK) return state_; } while (0)
 
 /* ---- the event queue ---- */
 
@@ -1100,14 +1104,8 @@ static Pump *live_pump(int id, int *res)
 {
 	Pump *p = NULL;
 
-	if (server_down)
-		*res = ERR_SOCKET_CLOSED;
-	else if (!logged_on)
-		*res = ERR_NOT_CONNECTED;
-	else if ((p = pumps_find(id)) == NULL)
+	if ((*res = connection()) == OK && (p = pumps_find(id)) == NULL)
 		*res = ERR_INVALID_ID;
-	else
-		*res = OK;
 	return p;
 }
 
@@ -1576,14 +1574,8 @@ static Delivery *live_delivery(int id, int *res)
 {
 	Delivery *d = NULL;
 
-	if (server_down)
-		*res = ERR_SOCKET_CLOSED;
-	else if (!logged_on)
-		*res = ERR_NOT_CONNECTED;
-	else if ((d = deliveries_find(id)) == NULL)
+	if ((*res = connection()) == OK && (d = deliveries_find(id)) == NULL)
 		*res = ERR_INVALID_ID;
-	else
-		*res = OK;
 	return d;
 }
 
