@@ -261,7 +261,7 @@ typedef struct { int id, number; str name; short physicalNumber, side, address, 
 	priceLevel2, priceFormat, volumeFormat, valueFormat, type, authMode, stackMode,
 	prepayAllowed, preauthAllowed; int portID, attendantID;
 	/* what the pump is doing */
-	short state, reservedFor, priceLevel, limitType; int reservedBy, hoseID, cardClientID, lockedBy;
+	short state, reservedFor, priceLevel, limitType, hoseMask; int reservedBy, hoseID, cardClientID, lockedBy;
 	int64_t tag; double price, volume, value, limit, fixedPrice, flowRate, peakFlowRate, density; } Pump;
 typedef struct { int id, hoseID, lockedBy, reservedBy, attendantID, age, duration, cardClientID;
 	short state, type, priceLevel, loggedDB, loggedVol, authType; double volume, price, value,
@@ -450,6 +450,10 @@ static int logon(int id, short key)
 	logged_on = 1;
 	client_id = id;
 	client_key = key;
+	for (int k = 0; k < pumps_n; k++)
+		push_pump(&pumps[k]);
+	for (int k = 0; k < tanks_n; k++)
+		push_tank(&tanks[k]);
 	return OK;
 }
 
@@ -754,6 +758,8 @@ static void gauge(Tank *t, double volume)
 	t->gaugeVolume = volume;
 	t->tcVolume = volume;
 	t->ullage = t->capacity - volume;
+	t->level = (t->capacity > 0.0) ? t->diameter * volume / t->capacity : 0.0;
+	t->waterLevel = (t->capacity > 0.0) ? t->diameter * t->waterVolume / t->capacity : 0.0;
 	push_tank(t);
 }
 
@@ -1118,8 +1124,10 @@ static void start_sale(Pump *p)
 	p->peakFlowRate = 0.0;
 }
 
-/* Authorises an idle or calling pump, with a limit (0 for none), price and tag or attendant. */
-static int authorise(Pump *p, short limitType, double limit, short priceLevel, double price)
+/* Authorises an idle or calling pump for the hoses of a mask (one bit a hose number), with a
+ * limit (0 for none), price and tag or attendant. */
+static int authorise(Pump *p, short hoseMask, short limitType, double limit, short priceLevel,
+	double price)
 {
 	if (p->state == PS_CALLING) {
 		start_sale(p);
@@ -1129,6 +1137,7 @@ static int authorise(Pump *p, short limitType, double limit, short priceLevel, d
 	} else {
 		return ERR_INVALID_STATE;
 	}
+	p->hoseMask = hoseMask;
 	p->limitType = limitType;
 	p->limit = limit;
 	p->priceLevel = (priceLevel == 2) ? 2 : 1;
@@ -1140,15 +1149,14 @@ static int authorise(Pump *p, short limitType, double limit, short priceLevel, d
 #define PUMP_OP(name, ...) EXPORT int32_t name(int32_t id) { int res; Pump *p = live_pump(id, &res); \
 	if (p == NULL) { return res; } __VA_ARGS__ }
 
-PUMP_OP(Authorise, return authorise(p, VALUE_PRESET, 0.0, 1, 0.0);)
+PUMP_OP(Authorise, return authorise(p, 0xFF, VALUE_PRESET, 0.0, 1, 0.0);)
 
 EXPORT int32_t LoadPreset(int32_t id, int16_t limitType, double value, int16_t hose, int16_t priceLevel)
 {
 	int res;
 	Pump *p = live_pump(id, &res);
 
-	(void)hose;
-	return p ? authorise(p, limitType, value, priceLevel, 0.0) : res;
+	return p ? authorise(p, hose, limitType, value, priceLevel, 0.0) : res;
 }
 
 EXPORT int32_t LoadPresetWithPrice(int32_t id, int16_t limitType, double value, int16_t hose,
@@ -1157,8 +1165,7 @@ EXPORT int32_t LoadPresetWithPrice(int32_t id, int16_t limitType, double value, 
 	int res;
 	Pump *p = live_pump(id, &res);
 
-	(void)hose;
-	return p ? authorise(p, limitType, value, priceLevel, price) : res;
+	return p ? authorise(p, hose, limitType, value, priceLevel, price) : res;
 }
 
 EXPORT int32_t TagAuthorise(int32_t id, int64_t tag, int16_t limitType, double value, int16_t hose,
@@ -1167,11 +1174,10 @@ EXPORT int32_t TagAuthorise(int32_t id, int64_t tag, int16_t limitType, double v
 	int res;
 	Pump *p = live_pump(id, &res);
 
-	(void)hose;
 	if (p == NULL)
 		return res;
 	p->tag = tag;
-	return authorise(p, limitType, value, priceLevel, 0.0);
+	return authorise(p, hose, limitType, value, priceLevel, 0.0);
 }
 
 EXPORT int32_t AttendantAuthorise(int32_t id, int32_t attendantID)
@@ -1182,7 +1188,7 @@ EXPORT int32_t AttendantAuthorise(int32_t id, int32_t attendantID)
 	if (p == NULL)
 		return res;
 	p->attendantID = attendantID;
-	return authorise(p, VALUE_PRESET, 0.0, 1, 0.0);
+	return authorise(p, 0xFF, VALUE_PRESET, 0.0, 1, 0.0);
 }
 
 PUMP_OP(CancelAuthorise,
@@ -1216,7 +1222,7 @@ static int reserve(int32_t id, short kind)
 	return OK;
 }
 
-static int reserved_authorise(int32_t id, short kind, short authorised, short limitType,
+static int reserved_authorise(int32_t id, short kind, short authorised, short hose, short limitType,
 	double value, short priceLevel)
 {
 	int res;
@@ -1227,7 +1233,7 @@ static int reserved_authorise(int32_t id, short kind, short authorised, short li
 	if (p->reservedFor != kind || p->reservedBy != client_id)
 		return ERR_NOT_RESERVED;
 	p->reservedFor = authorised;
-	return authorise(p, limitType, value, priceLevel, 0.0);
+	return authorise(p, hose, limitType, value, priceLevel, 0.0);
 }
 
 static int cancel_reserve(int32_t id)
@@ -1255,15 +1261,13 @@ EXPORT int32_t PreauthCancel(int32_t id) { return cancel_reserve(id); }
 EXPORT int32_t PrepayAuthorise(int32_t id, int16_t limitType, double value, int16_t hose,
 	int16_t priceLevel)
 {
-	(void)hose;
-	return reserved_authorise(id, RS_PREPAY, RS_FC_PREPAY, limitType, value, priceLevel);
+	return reserved_authorise(id, RS_PREPAY, RS_FC_PREPAY, hose, limitType, value, priceLevel);
 }
 
 EXPORT int32_t PreauthAuthorise(int32_t id, int16_t limitType, double value, int16_t hose,
 	int16_t priceLevel)
 {
-	(void)hose;
-	return reserved_authorise(id, RS_PREAUTH, RS_FC_PREAUTH, limitType, value, priceLevel);
+	return reserved_authorise(id, RS_PREAUTH, RS_FC_PREAUTH, hose, limitType, value, priceLevel);
 }
 
 EXPORT int32_t PaymentReserve(int32_t id, int32_t termID, u16 *termHash)
@@ -1288,7 +1292,7 @@ EXPORT int32_t PaymentAuthorise(int32_t id, int32_t termID, u16 *termHash, int32
 	Pump *p = live_pump(id, &res);
 
 	(void)termID; (void)termHash; (void)attendantTag; (void)cardClientTag; (void)authType;
-	(void)extTag; (void)gradeType; (void)priceType; (void)hose; (void)odometer; (void)odometer2;
+	(void)extTag; (void)gradeType; (void)priceType; (void)odometer; (void)odometer2;
 	(void)plate; (void)extTransactionID; (void)driverID; (void)authorisationID;
 	if (p == NULL)
 		return res;
@@ -1297,7 +1301,7 @@ EXPORT int32_t PaymentAuthorise(int32_t id, int32_t termID, u16 *termHash, int32
 	p->reservedFor = RS_FC_PAYMENT;
 	p->attendantID = attendantID;
 	p->cardClientID = cardClientID;
-	return authorise(p, presetType, value, priceLevel, price);
+	return authorise(p, hose, presetType, value, priceLevel, price);
 }
 
 static int32_t stop_one(int32_t id)
@@ -1455,6 +1459,8 @@ static int complete_sale(Pump *p)
 	p->flowRate = 0.0;
 	p->limit = 0.0;
 	p->fixedPrice = 0.0;
+	p->tag = -1;
+	p->cardClientID = -1;
 	push_pump(p);
 	return OK;
 }
@@ -2013,13 +2019,28 @@ EXPORT int32_t SetStappingTableData(int32_t id, double stepSize, double diameter
 	STORE(T_STRAPPING, id, "iddddi", id, stepSize, diameter, offset, capacity, alarms);
 }
 
+/* Strapping table elements: one a table ID and element number. */
+typedef struct { int id, element; short passes; double startDelta, curDelta; } StrapElement;
+static StrapElement strap_elements[1024];
+static int strap_elements_n;
+
 EXPORT int32_t SetStappingTableElement(int32_t id, int32_t element, int16_t passes, double startDelta,
 	double curDelta)
 {
-	(void)element; (void)passes; (void)startDelta; (void)curDelta;
+	StrapElement *e = NULL;
+
 	CHECK();
 	if (tanks_find(id) == NULL && rec_find(T_STRAPPING, id) == NULL)
 		return ERR_INVALID_ID;
+	for (int k = 0; k < strap_elements_n && e == NULL; k++)
+		if (strap_elements[k].id == id && strap_elements[k].element == element)
+			e = &strap_elements[k];
+	if (e == NULL) {
+		if (strap_elements_n == 1024)
+			return ERR_FULL;
+		e = &strap_elements[strap_elements_n++];
+	}
+	*e = (StrapElement){ id, element, passes, startDelta, curDelta };
 	trigger(T_STRAPPING, id);
 	return OK;
 }
@@ -2171,6 +2192,8 @@ EXPORT int32_t SimHoseLift(int32_t pumpID, int32_t hoseNumber)
 	if (p->state == PS_IDLE) {
 		p->state = PS_CALLING;
 	} else if (p->state == PS_AUTHORISED) {
+		if ((p->hoseMask & (1 << (hoseNumber - 1))) == 0)
+			return ERR_PUMP_NOT_AUTHORISED;
 		start_sale(p);
 		p->state = PS_STARTING;
 	} else {
@@ -2221,6 +2244,12 @@ EXPORT int32_t SimHoseReplace(int32_t pumpID)
 		return ERR_INVALID_ID;
 	if (p->hoseID == -1)
 		return ERR_NO_HOSE;
+	if (p->state == PS_CALLING) {
+		p->state = PS_IDLE;
+		p->hoseID = -1;
+		push_pump(p);
+		return OK;
+	}
 	return complete_sale(p);
 }
 
@@ -2232,7 +2261,6 @@ EXPORT int32_t SimTankGauge(int32_t tankID, double volume, double waterVolume, d
 		return ERR_INVALID_ID;
 	t->waterVolume = waterVolume;
 	t->temperature = temperature;
-	t->level = (t->capacity > 0.0) ? t->diameter * volume / t->capacity : 0.0;
 	gauge(t, volume);
 	return OK;
 }

@@ -38,6 +38,7 @@ namespace RalvaTo.Tests
 
                 Forecourt.SimServerDown(0);
                 Assert.True(Forecourt.WaitFor(() => reconnected, 16));
+                Assert.True(Forecourt.WaitFor(() => pump.PumpState == 3));
                 Assert.Equal(0, site.Client.Authorise(2));
             }
         }

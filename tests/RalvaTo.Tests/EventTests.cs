@@ -41,6 +41,7 @@ namespace RalvaTo.Tests
 
                 site.AddPump(15, 15);
                 Assert.Equal(0, Forecourt.SimHoseLift(15, 2));
+                Assert.Equal(0, c.Authorise(15));
                 Assert.Equal(0, Forecourt.SimHoseReplace(15));
                 Assert.Equal(0, Forecourt.SimHoseLift(15, 1));
                 Assert.Equal(0, c.Authorise(15));

@@ -31,6 +31,13 @@ namespace RalvaTo.Tests
                 Assert.Equal(0, site.Client.LockDelivery(deliveryID));
                 Assert.Equal(0, site.Client.ClearDelivery(deliveryID, 1));
                 Assert.True(Forecourt.WaitFor(() => pump._deliveries.Count == 0));
+
+                // Lifted and hung up without an authorisation: no delivery.
+                Assert.Equal(0, Forecourt.SimHoseLift(4, 2));
+                Assert.True(Forecourt.WaitFor(() => pump.PumpState == 6));
+                Assert.Equal(0, Forecourt.SimHoseReplace(4));
+                Assert.True(Forecourt.WaitFor(() => pump.PumpState == 3));
+                Assert.Empty(pump._deliveries);
             }
         }
 
@@ -57,6 +64,7 @@ namespace RalvaTo.Tests
                 pump.DoPopup();
                 Assert.True(Forecourt.WaitFor(() => pump.PumpState == 9));
                 Assert.Equal(0, site.Client.AllReAuthorise());
+                Assert.True(Forecourt.WaitFor(() => pump.PumpState == 8));
                 Assert.Equal(0, site.Client.AllStop());
                 Assert.True(Forecourt.WaitFor(() => pump.PumpState == 9));
                 Assert.Equal(0, pump.ReAuthorise());
@@ -94,7 +102,8 @@ namespace RalvaTo.Tests
                 Assert.Equal(0, pump.PreauthAuthorise((short)TPresetType.VOLUME_PRESET, 5, 1, 1));
                 Assert.True(Forecourt.WaitFor(() => pump.ReservedFor == (short)TPumpReserve.FCPREAUTHPUMP));
                 Assert.Equal(0, pump.PreauthCancel());
-                Assert.Equal(0, pump.LoadPreset((short)TPresetType.VOLUME_PRESET, 4, 1, 1));
+                Assert.Equal(0, pump.LoadPreset((short)TPresetType.VOLUME_PRESET, 4, 2, 1));
+                Assert.NotEqual(0, Forecourt.SimHoseLift(6, 1));
                 Assert.Equal(0, Forecourt.SimHoseLift(6, 2));
                 Assert.Equal(0, Forecourt.SimFuel(6, 9));
                 Assert.True(Forecourt.WaitFor(() => pump.PumpState == 10 && pump.CurVolume == 4));
