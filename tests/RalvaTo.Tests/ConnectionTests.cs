@@ -44,6 +44,23 @@ namespace RalvaTo.Tests
         }
 
         [Fact]
+        public void PumpAndTankLinkedBeforeLogonLoadAfterIt()
+        {
+            using (Forecourt site = new Forecourt())
+            {
+                site.AddPump(19, 19);
+                Assert.Equal(0, site.Client.ClientLogoff());
+                EZPump pump = site.LinkPump(19);
+                EZTank tank = site.LinkTank(19);
+                Assert.Equal(0, pump.Number);
+
+                Assert.Equal(0, site.Client.ClientLogonEx(1, 0, "localhost", 5123, 5124, 10000));
+                Assert.True(Forecourt.WaitFor(() => pump.Number == 19 && tank.Number == 19));
+                Assert.Equal("Pump 19", pump.PumpName);
+            }
+        }
+
+        [Fact]
         public void ClientEventComesBackToTheSender()
         {
             using (Forecourt site = new Forecourt())
