@@ -879,6 +879,7 @@ namespace RalvaTo
 				_number = TankNumber;
 				_name = TankName;
 				_gradeID = GradeID;
+				_gradeName = GradeName;
 				_capacity = Capacity;
 				_diameter = Diameter;
 				_isResponding = ((State != 0) && (State != 4)) ? (bool) true : (bool) false;

@@ -23,6 +23,12 @@ namespace RalvaTo.Tests
                 Assert.True(Forecourt.WaitFor(() => seen == 7250));
                 Assert.Equal(7250, tank.GaugeVolume);
                 Assert.Equal(80, tank.GaugeWaterVolume);
+
+                // Moved to another grade, the tank draws that grade's name.
+                Assert.Equal(0, site.Client.SetGradeProperties(2, 2, "Diesel", "DSL", "D"));
+                Assert.Equal(0, site.Client.SetTankProperties(12, 12, "Tank 12", 2, 1, 10000, 2.5, 7250, 7250, 7250, 2750, 14, 1.8, 80, 0.1, -1, -1));
+                Assert.True(Forecourt.WaitFor(() => tank.GradeID == 2));
+                Assert.Equal("Diesel", typeof(EZTank).GetField("_gradeName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tank));
             }
         }
         static int ProductPixels(EZTank tank)
