@@ -442,6 +442,8 @@ static void push_tank(Tank *t)
 
 /* ---- connection calls ---- */
 
+EXPORT int32_t ReadAllTanks(void);
+
 static int logon(int id, short key)
 {
 	if (server_down)
@@ -452,9 +454,7 @@ static int logon(int id, short key)
 	client_key = key;
 	for (int k = 0; k < pumps_n; k++)
 		push_pump(&pumps[k]);
-	for (int k = 0; k < tanks_n; k++)
-		push_tank(&tanks[k]);
-	return OK;
+	return ReadAllTanks();
 }
 
 EXPORT int32_t ClientLogon(int32_t id, int16_t type, void *reserved, void *window, uint32_t message)
