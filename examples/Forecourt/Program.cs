@@ -16,7 +16,8 @@ namespace Forecourt
             string server = (args.Length > 0) ? args[0] : "localhost";
             Form form = new Form();
             form.Text = "Forecourt";
-            form.ClientSize = new Size(400, 180);
+            // Tall enough for the 420-pixel preset keypad, which opens centred on the form.
+            form.ClientSize = new Size(400, 440);
 
             EZClient client = new EZClient();
             client.Location = new Point(10, 10);
