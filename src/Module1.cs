@@ -175,9 +175,9 @@ internal class Module1
 
 	/// <summary>
 	/// The flag argument is an unsigned 32-bit sound type passed through unchanged. The declared
-	/// Cdecl convention and the int return shape how the result is read back.
+	/// StdCall convention of the Windows API and the int return shape how the result is read back.
 	/// </summary>
-	[DllImport("USER32", EntryPoint = "MessageBeep", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+	[DllImport("USER32", EntryPoint = "MessageBeep", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int MessageBeep([MarshalAs(UnmanagedType.U4)] uint p0);
