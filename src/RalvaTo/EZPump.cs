@@ -1113,7 +1113,8 @@ namespace RalvaTo
 			{
 				// Setting the same ID again does nothing. Setting -1 unregisters from the client
 				// first, and then LoadProperties, seeing -1, resets everything to the OFFLINE
-				// defaults.
+				// defaults. The old number is dropped so a new pump is queried, not taken as
+				// loaded.
 				if(_ID != value)
 				{
 					if(value == -1)
@@ -1124,6 +1125,7 @@ namespace RalvaTo
 						}
 					}
 					_ID = value;
+					_number = 0;
 					LoadProperties();
 				}
 			}

@@ -449,8 +449,10 @@ namespace RalvaTo
 					_EZClient.RemoveEZTank(this);
 				}
 				// The ID must be stored before LoadProperties, which reads _ID to decide whether
-				// to query.
+				// to query. The old number is dropped so the new tank is queried, not taken as
+				// loaded.
 				_ID = value ;
+				_number = 0;
 				LoadProperties();
 			}
 		}

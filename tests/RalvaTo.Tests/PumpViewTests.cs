@@ -33,6 +33,11 @@ namespace RalvaTo.Tests
                     pump.DrawToBitmap(shot, new Rectangle(0, 0, 80, 80));
                     Assert.Equal(Color.FromArgb(240, 220, 0).ToArgb(), shot.GetPixel(12, 48).ToArgb());
                 }
+
+                // Given another pump's ID, the linked control loads that pump.
+                site.AddPump(21, 3);
+                pump.ID = 21;
+                Assert.Equal("Pump 21", pump.PumpName);
             }
         }
     }

@@ -29,6 +29,11 @@ namespace RalvaTo.Tests
                 Assert.Equal(0, site.Client.SetTankProperties(12, 12, "Tank 12", 2, 1, 10000, 2.5, 7250, 7250, 7250, 2750, 14, 1.8, 80, 0.1, -1, -1));
                 Assert.True(Forecourt.WaitFor(() => tank.GradeID == 2));
                 Assert.Equal("Diesel", typeof(EZTank).GetField("_gradeName", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(tank));
+
+                // Given another tank's ID, the linked control loads that tank.
+                Assert.Equal(0, site.Client.SetTankProperties(20, 20, "Tank 20", 1, 1, 10000, 2.5, 6000, 6000, 6000, 4000, 15, 1.5, 100, 0.1, -1, -1));
+                tank.ID = 20;
+                Assert.Equal("Tank 20", tank.TankName);
             }
         }
         static int ProductPixels(EZTank tank)
