@@ -1001,6 +1001,8 @@ namespace RalvaTo
 			_curHoseID				= HoseID;
 			_curHose				= HoseNumber;
 			_curGradeID				= GradeID;
+			_curGradeName			= GradeName;
+			_curShortGradeName		= ShortGradeName;
 			_curPriceLevel			= PriceLevel;
 			_curPrice				= Price;
 			_curVolume				= Volume;

@@ -38,6 +38,11 @@ namespace RalvaTo.Tests
                 site.AddPump(21, 3);
                 pump.ID = 21;
                 Assert.Equal("Pump 21", pump.PumpName);
+
+                // A pump built from known figures keeps the grade it is given.
+                EZPump known = new EZPump(3, 3, 6, 1, -1, 32, 2, 1, "Unleaded 95", "ULP95", 1, 1.5, 0, 0, 0, "Pump 3", 3, 1, 1, 1, 2, 3, 1, 1, 2, 1, 1, 3, 2, 3);
+                Assert.Equal("ULP95", known.CurShortGradeName);
+                known.Dispose();
             }
         }
     }
