@@ -73,5 +73,20 @@ internal class EZCheckBox : System.Windows.Forms.CheckBox {
                 }
             }
         }
+
+   /// <summary>
+   /// Releases the bitmaps, and the font, brush and format where there was text to draw.
+   /// </summary>
+   protected override void Dispose(bool disposing) {
+        if (disposing) {
+            _disabledBmp.Dispose();
+            _enabledBmp.Dispose();
+            _clickedBmp.Dispose();
+            if (_font!=null) { _font.Dispose(); }
+            if (_brush!=null) { _brush.Dispose(); }
+            if (_format!=null) { _format.Dispose(); }
+            }
+        base.Dispose(disposing);
+        }
     }
 }

@@ -225,9 +225,9 @@ namespace RalvaTo
                 // picks volume.
                 _valueButton.Checked     = true;
 
-                // Forces hose 1 on even when the loop above disabled it, so a disabled hose 1
-                // still sets bit 0x01 in HoseMask unless the operator can clear it.
-                _hose1Button.Checked     = true;
+                // Hose 1 starts on only when the loop above left it enabled, so a disabled hose 1
+                // never sets bit 0x01 in HoseMask.
+                _hose1Button.Checked     = _hose1Button.Enabled;
 
                 _CLRButton.Click         += new EventHandler(ButtonClick);
                 _decimalButton.Click     += new EventHandler(ButtonClick);
@@ -351,6 +351,22 @@ namespace RalvaTo
             Rectangle rect = new Rectangle(57, 34, 148, 49);
 
             this.Invalidate(rect);
+        }
+
+        /// <summary>
+        /// The buttons go with the form's controls; the background, font, brush and format are
+        /// the form's own.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _backGroundBmp.Dispose();
+                _font.Dispose();
+                _brush.Dispose();
+                _format.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         protected override void OnActivated(EventArgs e)

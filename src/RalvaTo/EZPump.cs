@@ -914,6 +914,7 @@ namespace RalvaTo
 									}
 									break;
 							}
+							preForm.Dispose();
 
 						}
 						else if(_state != TPumpState.AUTHORISED)

@@ -1,3 +1,6 @@
+using System;
+using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -136,6 +139,34 @@ namespace RalvaTo.Tests
                 Assert.Equal(0, Forecourt.SimFuel(11, 100));
                 Assert.True(Forecourt.WaitFor(() => pump.PumpState == 10));
                 Assert.Equal(12.5, pump.CurValue, 6);
+
+                // A pump with no hose 1 offers it unchecked; the closed keypad lets go of its bitmaps.
+                site.AddPump(20, 11);
+                Assert.Equal(0, site.Client.DeleteHose(201));
+                EZPump noHose1 = site.LinkPump(20, EZPump.VPopupMode.POPUP_PRESET);
+                Form shown = null;
+                CheckBox hose1 = null;
+                Control nine = null;
+                Forecourt.WhenShown("EZPopup", popup =>
+                {
+                    Forecourt.WhenShown("EZPresetPopup", keypad =>
+                    {
+                        shown = keypad;
+                        hose1 = (CheckBox)Forecourt.Find(keypad, c => c.Name == "H1");
+                        nine = ButtonText(keypad, "9");
+                        Forecourt.Click(ButtonFor(keypad, DialogResult.Cancel));
+                    });
+                    Forecourt.Click(ButtonFor(popup, DialogResult.Yes));
+                });
+                noHose1.DoPopup();
+
+                Assert.False(hose1.Checked);
+                Assert.True(shown.IsDisposed);
+                foreach (Control control in new Control[] { hose1, nine })
+                {
+                    Bitmap bitmap = (Bitmap)control.GetType().GetField("_enabledBmp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+                    Assert.Throws<ArgumentException>(() => bitmap.Width);
+                }
             }
         }
     }
