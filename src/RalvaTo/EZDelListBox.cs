@@ -42,7 +42,7 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
 
 		e.Graphics.FillRectangle(brush, e.Bounds);
 
-        if (eZDelivery==null) { return; }
+        if (eZDelivery==null) { brush.Dispose(); return; }
 
 		// Column widths in pixels: icon 19, number 24, grade 79, volume 59, and value takes the
 		// remainder. The vertical offsets centre each font in the 34-pixel row.
@@ -114,6 +114,7 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
 
 		e.Graphics.DrawString(volText,  font, brush, volumeRect, _drawFormat);
 		e.Graphics.DrawString(valText,  font, brush,  valueRect, _drawFormat);
+		brush.Dispose();
 
 		base.OnDrawItem(e);
 		}

@@ -132,8 +132,8 @@ internal class EZPopup : System.Windows.Forms.Form {
                 }
             }
 
-        // Authorise is enabled in states 6 and 3 only when no delivery is current, in state 5 also
-        // when not in preset popup mode, and always in state 9.
+        // Authorise is enabled in states 6 and 3, and in state 5 in preset popup mode only (where
+        // DoPopup opens the keypad), when no delivery is current; in state 9 always.
         if (( _pEZPump.PumpState!=6 || anyCurrentDelivery)   &&
             ( _pEZPump.PumpState!=3 || anyCurrentDelivery)   &&
             ( _pEZPump.PumpState!=5 || anyCurrentDelivery || _pEZPump.PopupMode!=EZPump.VPopupMode.POPUP_PRESET) &&

@@ -348,7 +348,7 @@ namespace RalvaTo
         /// </summary>
         public void RedrawLimit()
         {
-            Rectangle rect = new Rectangle(57, 34, 148, 49);
+            Rectangle rect = new Rectangle(54, 32, 154, 53);
 
             this.Invalidate(rect);
         }

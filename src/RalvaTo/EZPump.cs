@@ -684,6 +684,7 @@ namespace RalvaTo
 				if(bmp != null)
 					e.Graphics.DrawImage( bmp, leftMargin, topMargin);
 			}
+			Brush.Dispose();
 		}
 		#endregion
 
@@ -1217,11 +1218,11 @@ namespace RalvaTo
 						_curHose = (short)curHoseNumber;
 						_curHosePhysicalNumber = (short)curHosePhysicalNumber;
 
+						CheckForCallingState((UInt16)state);
 						_state = (TPumpState)state;
 						_reservedFor = (TPumpReserve)reservedFor;
 						_curGradeName = _curGradeName.Trim();
 						_curShortGradeName = _curShortGradeName.Trim();
-						CheckForCallingState((UInt16)_state);
 						Invalidate();
 						return;
 					}
