@@ -287,150 +287,150 @@ namespace RalvaTo
         /// handler removed on another thread between the null test and the call cannot cause a null
         /// invocation. Parameters are passed to handlers in the same order they arrive.
         /// </summary>
-        protected void raise_PumpStatusEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I2)] short value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.I4)] int value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.I2)] short value6, [In, MarshalAs(UnmanagedType.I4)] int value7, [In, MarshalAs(UnmanagedType.BStr)] string value8, [In, MarshalAs(UnmanagedType.BStr)] string value9, [In, MarshalAs(UnmanagedType.I2)] short value10, [In, MarshalAs(UnmanagedType.R8)] double value11, [In, MarshalAs(UnmanagedType.R8)] double value12, [In, MarshalAs(UnmanagedType.R8)] double value13, [In, MarshalAs(UnmanagedType.I2)] short value14)
+        protected void raise_PumpStatusEvent([In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I2)] short PumpNumber, [In, MarshalAs(UnmanagedType.I2)] short State, [In, MarshalAs(UnmanagedType.I2)] short ReservedFor, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I2)] short HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string ShortGradeName, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.I2)] short StackSize)
         {
             PumpStatusEventHandler handler = this.PumpStatusEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11, value12, value13, value14);
+                handler(PumpID, PumpNumber, State, ReservedFor, ReservedBy, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price, Volume, Value, StackSize);
         }
 
-        protected void raise_PumpStatusEventEx([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I2)] short value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.I4)] int value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.I2)] short value6, [In, MarshalAs(UnmanagedType.I4)] int value7, [In, MarshalAs(UnmanagedType.BStr)] string value8, [In, MarshalAs(UnmanagedType.BStr)] string value9, [In, MarshalAs(UnmanagedType.I2)] short value10, [In, MarshalAs(UnmanagedType.R8)] double value11, [In, MarshalAs(UnmanagedType.R8)] double value12, [In, MarshalAs(UnmanagedType.R8)] double value13, [In, MarshalAs(UnmanagedType.I2)] short value14, [In, MarshalAs(UnmanagedType.BStr)] string value15, [In, MarshalAs(UnmanagedType.I2)] short value16, [In, MarshalAs(UnmanagedType.I2)] short value17, [In, MarshalAs(UnmanagedType.I2)] short value18, [In, MarshalAs(UnmanagedType.I2)] short value19, [In, MarshalAs(UnmanagedType.I2)] short value20, [In, MarshalAs(UnmanagedType.I2)] short value21, [In, MarshalAs(UnmanagedType.I4)] int value22, [In, MarshalAs(UnmanagedType.I2)] short value23, [In, MarshalAs(UnmanagedType.I2)] short value24, [In, MarshalAs(UnmanagedType.I2)] short value25, [In, MarshalAs(UnmanagedType.I2)] short value26, [In, MarshalAs(UnmanagedType.I2)] short value27, [In, MarshalAs(UnmanagedType.I2)] short value28, [In, MarshalAs(UnmanagedType.I2)] short value29)
+        protected void raise_PumpStatusEventEx([In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I2)] short PumpNumber, [In, MarshalAs(UnmanagedType.I2)] short State, [In, MarshalAs(UnmanagedType.I2)] short ReservedFor, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I2)] short HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string ShortGradeName, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.I2)] short StackSize, [In, MarshalAs(UnmanagedType.BStr)] string PumpName, [In, MarshalAs(UnmanagedType.I2)] short PhysicalNumber, [In, MarshalAs(UnmanagedType.I2)] short Side, [In, MarshalAs(UnmanagedType.I2)] short Address, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel1, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel2, [In, MarshalAs(UnmanagedType.I2)] short Type, [In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I2)] short AuthMode, [In, MarshalAs(UnmanagedType.I2)] short StackMode, [In, MarshalAs(UnmanagedType.I2)] short PrepayAllowed, [In, MarshalAs(UnmanagedType.I2)] short PreauthAllowed, [In, MarshalAs(UnmanagedType.I2)] short PriceFormat, [In, MarshalAs(UnmanagedType.I2)] short ValueFormat, [In, MarshalAs(UnmanagedType.I2)] short VolumeFormat)
         {
             PumpStatusEventExHandler handler = this.PumpStatusEventEx;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10,
-                    value11, value12, value13, value14, value15, value16, value17, value18, value19,
-                    value20, value21, value22, value23, value24, value25, value26, value27, value28, value29);
+                handler(PumpID, PumpNumber, State, ReservedFor, ReservedBy, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel,
+                    Price, Volume, Value, StackSize, PumpName, PhysicalNumber, Side, Address, PriceLevel1,
+                    PriceLevel2, Type, PortID, AuthMode, StackMode, PrepayAllowed, PreauthAllowed, PriceFormat, ValueFormat, VolumeFormat);
         }
 
-        protected void raise_PumpStatusEventEx2([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.I4)] int value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.I4)] int value6, [In, MarshalAs(UnmanagedType.I4)] int value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.I4)] int value9, [In, MarshalAs(UnmanagedType.BStr)] string value10, [In, MarshalAs(UnmanagedType.BStr)] string value11, [In, MarshalAs(UnmanagedType.I2)] short value12, [In, MarshalAs(UnmanagedType.R8)] double value13, [In, MarshalAs(UnmanagedType.R8)] double value14, [In, MarshalAs(UnmanagedType.R8)] double value15, [In, MarshalAs(UnmanagedType.I2)] short value16, [In, MarshalAs(UnmanagedType.BStr)] string value17, [In, MarshalAs(UnmanagedType.I4)] int value18, [In, MarshalAs(UnmanagedType.I2)] short value19, [In, MarshalAs(UnmanagedType.I2)] short value20, [In, MarshalAs(UnmanagedType.I2)] short value21, [In, MarshalAs(UnmanagedType.I2)] short value22, [In, MarshalAs(UnmanagedType.I2)] short value23, [In, MarshalAs(UnmanagedType.I4)] int value24, [In, MarshalAs(UnmanagedType.I2)] short value25, [In, MarshalAs(UnmanagedType.I2)] short value26, [In, MarshalAs(UnmanagedType.I2)] short value27, [In, MarshalAs(UnmanagedType.I2)] short value28, [In, MarshalAs(UnmanagedType.I2)] short value29, [In, MarshalAs(UnmanagedType.I2)] short value30, [In, MarshalAs(UnmanagedType.I2)] short value31, [In, MarshalAs(UnmanagedType.I8)] long value32, [In, MarshalAs(UnmanagedType.I4)] int value33, [In, MarshalAs(UnmanagedType.I4)] int value34, [In, MarshalAs(UnmanagedType.BStr)] string value35, [In, MarshalAs(UnmanagedType.I8)] long value36, [In, MarshalAs(UnmanagedType.I4)] int value37, [In, MarshalAs(UnmanagedType.I4)] int value38, [In, MarshalAs(UnmanagedType.BStr)] string value39, [In, MarshalAs(UnmanagedType.I8)] long value40)
+        protected void raise_PumpStatusEventEx2([In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.I2)] short State, [In, MarshalAs(UnmanagedType.I2)] short ReservedFor, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I4)] int HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int HosePhysicalNumber, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.I4)] int GradeNumber, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string ShortGradeName, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.I2)] short StackSize, [In, MarshalAs(UnmanagedType.BStr)] string PumpName, [In, MarshalAs(UnmanagedType.I4)] int PhysicalNumber, [In, MarshalAs(UnmanagedType.I2)] short Side, [In, MarshalAs(UnmanagedType.I2)] short Address, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel1, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel2, [In, MarshalAs(UnmanagedType.I2)] short Type, [In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I2)] short AuthMode, [In, MarshalAs(UnmanagedType.I2)] short StackMode, [In, MarshalAs(UnmanagedType.I2)] short PrepayAllowed, [In, MarshalAs(UnmanagedType.I2)] short PreauthAllowed, [In, MarshalAs(UnmanagedType.I2)] short PriceFormat, [In, MarshalAs(UnmanagedType.I2)] short ValueFormat, [In, MarshalAs(UnmanagedType.I2)] short VolumeFormat, [In, MarshalAs(UnmanagedType.I8)] long Tag, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.I4)] int AttendantNumber, [In, MarshalAs(UnmanagedType.BStr)] string AttendantName, [In, MarshalAs(UnmanagedType.I8)] long AttendantTag, [In, MarshalAs(UnmanagedType.I4)] int CardClientID, [In, MarshalAs(UnmanagedType.I4)] int CardClientNumber, [In, MarshalAs(UnmanagedType.BStr)] string CardClientName, [In, MarshalAs(UnmanagedType.I8)] long CardClientTag)
         {
             PumpStatusEventEx2Handler handler = this.PumpStatusEventEx2;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-                    value10, value11, value12, value13, value14, value15, value16, value17, value18, value19,
-                    value20, value21, value22, value23, value24, value25, value26, value27, value28, value29,
-                    value30, value31, value32, value33, value34, value35, value36, value37, value38, value39, value40);
+                handler(PumpID, PumpNumber, State, ReservedFor, ReservedBy, HoseID, HoseNumber, HosePhysicalNumber, GradeID, GradeNumber,
+                    GradeName, ShortGradeName, PriceLevel, Price, Volume, Value, StackSize, PumpName, PhysicalNumber, Side,
+                    Address, PriceLevel1, PriceLevel2, Type, PortID, AuthMode, StackMode, PrepayAllowed, PreauthAllowed, PriceFormat,
+                    ValueFormat, VolumeFormat, Tag, AttendantID, AttendantNumber, AttendantName, AttendantTag, CardClientID, CardClientNumber, CardClientName, CardClientTag);
         }
 
-        protected void raise_PumpStatusEventEx3([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.I4)] int value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.I4)] int value6, [In, MarshalAs(UnmanagedType.I4)] int value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.I4)] int value9, [In, MarshalAs(UnmanagedType.BStr)] string value10, [In, MarshalAs(UnmanagedType.BStr)] string value11, [In, MarshalAs(UnmanagedType.I2)] short value12, [In, MarshalAs(UnmanagedType.R8)] double value13, [In, MarshalAs(UnmanagedType.R8)] double value14, [In, MarshalAs(UnmanagedType.R8)] double value15, [In, MarshalAs(UnmanagedType.I2)] short value16, [In, MarshalAs(UnmanagedType.BStr)] string value17, [In, MarshalAs(UnmanagedType.I4)] int value18, [In, MarshalAs(UnmanagedType.I2)] short value19, [In, MarshalAs(UnmanagedType.I2)] short value20, [In, MarshalAs(UnmanagedType.I2)] short value21, [In, MarshalAs(UnmanagedType.I2)] short value22, [In, MarshalAs(UnmanagedType.I2)] short value23, [In, MarshalAs(UnmanagedType.I4)] int value24, [In, MarshalAs(UnmanagedType.I2)] short value25, [In, MarshalAs(UnmanagedType.I2)] short value26, [In, MarshalAs(UnmanagedType.I2)] short value27, [In, MarshalAs(UnmanagedType.I2)] short value28, [In, MarshalAs(UnmanagedType.I2)] short value29, [In, MarshalAs(UnmanagedType.I2)] short value30, [In, MarshalAs(UnmanagedType.I2)] short value31, [In, MarshalAs(UnmanagedType.I8)] long value32, [In, MarshalAs(UnmanagedType.I4)] int value33, [In, MarshalAs(UnmanagedType.I4)] int value34, [In, MarshalAs(UnmanagedType.BStr)] string value35, [In, MarshalAs(UnmanagedType.I8)] long value36, [In, MarshalAs(UnmanagedType.I4)] int value37, [In, MarshalAs(UnmanagedType.I4)] int value38, [In, MarshalAs(UnmanagedType.BStr)] string value39, [In, MarshalAs(UnmanagedType.I8)] long value40, [In, MarshalAs(UnmanagedType.R8)] double value41, [In, MarshalAs(UnmanagedType.R8)] double value42)
+        protected void raise_PumpStatusEventEx3([In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.I2)] short State, [In, MarshalAs(UnmanagedType.I2)] short ReservedFor, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I4)] int HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int HosePhysicalNumber, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.I4)] int GradeNumber, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string ShortGradeName, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.I2)] short StackSize, [In, MarshalAs(UnmanagedType.BStr)] string PumpName, [In, MarshalAs(UnmanagedType.I4)] int PhysicalNumber, [In, MarshalAs(UnmanagedType.I2)] short Side, [In, MarshalAs(UnmanagedType.I2)] short Address, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel1, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel2, [In, MarshalAs(UnmanagedType.I2)] short Type, [In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I2)] short AuthMode, [In, MarshalAs(UnmanagedType.I2)] short StackMode, [In, MarshalAs(UnmanagedType.I2)] short PrepayAllowed, [In, MarshalAs(UnmanagedType.I2)] short PreauthAllowed, [In, MarshalAs(UnmanagedType.I2)] short PriceFormat, [In, MarshalAs(UnmanagedType.I2)] short ValueFormat, [In, MarshalAs(UnmanagedType.I2)] short VolumeFormat, [In, MarshalAs(UnmanagedType.I8)] long Tag, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.I4)] int AttendantNumber, [In, MarshalAs(UnmanagedType.BStr)] string AttendantName, [In, MarshalAs(UnmanagedType.I8)] long AttendantTag, [In, MarshalAs(UnmanagedType.I4)] int CardClientID, [In, MarshalAs(UnmanagedType.I4)] int CardClientNumber, [In, MarshalAs(UnmanagedType.BStr)] string CardClientName, [In, MarshalAs(UnmanagedType.I8)] long CardClientTag, [In, MarshalAs(UnmanagedType.R8)] double CurFlowRate, [In, MarshalAs(UnmanagedType.R8)] double PeakFlowRate)
         {
             PumpStatusEventEx3Handler handler = this.PumpStatusEventEx3;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-                    value10, value11, value12, value13, value14, value15, value16, value17, value18, value19,
-                    value20, value21, value22, value23, value24, value25, value26, value27, value28, value29,
-                    value30, value31, value32, value33, value34, value35, value36, value37, value38, value39, value40, value41, value42);
+                handler(PumpID, PumpNumber, State, ReservedFor, ReservedBy, HoseID, HoseNumber, HosePhysicalNumber, GradeID, GradeNumber,
+                    GradeName, ShortGradeName, PriceLevel, Price, Volume, Value, StackSize, PumpName, PhysicalNumber, Side,
+                    Address, PriceLevel1, PriceLevel2, Type, PortID, AuthMode, StackMode, PrepayAllowed, PreauthAllowed, PriceFormat,
+                    ValueFormat, VolumeFormat, Tag, AttendantID, AttendantNumber, AttendantName, AttendantTag, CardClientID, CardClientNumber, CardClientName, CardClientTag, CurFlowRate, PeakFlowRate);
         }
 
-        protected void raise_DeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.I2)] short value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.BStr)] string value6, [In, MarshalAs(UnmanagedType.BStr)] string value7, [In, MarshalAs(UnmanagedType.I2)] short value8, [In, MarshalAs(UnmanagedType.R8)] double value9, [In, MarshalAs(UnmanagedType.R8)] double value10, [In, MarshalAs(UnmanagedType.R8)] double value11, [In, MarshalAs(UnmanagedType.I2)] short value12, [In, MarshalAs(UnmanagedType.I2)] short value13, [In, MarshalAs(UnmanagedType.I4)] int value14, [In, MarshalAs(UnmanagedType.I4)] int value15, [In, MarshalAs(UnmanagedType.I4)] int value16, [In, MarshalAs(UnmanagedType.Struct)] DateTime value17, [In, MarshalAs(UnmanagedType.I4)] int value18)
+        protected void raise_DeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int DeliveryID, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I2)] short PumpNumber, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I2)] short HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string ShortGradeName, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.I2)] short DeliveryState, [In, MarshalAs(UnmanagedType.I2)] short DeliveryType, [In, MarshalAs(UnmanagedType.I4)] int LockedBy, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int Age, [In, MarshalAs(UnmanagedType.Struct)] DateTime CompletedDT, [In, MarshalAs(UnmanagedType.I4)] int AttendantID)
         {
             DeliveryEventHandler handler = this.DeliveryEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-                        value10, value11, value12, value13, value14, value15, value16, value17, value18);
+                handler(DeliveryID, PumpID, PumpNumber, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price,
+                        Volume, Value, DeliveryState, DeliveryType, LockedBy, ReservedBy, Age, CompletedDT, AttendantID);
         }
 
-        protected void raise_DeliveryEventEx([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.I2)] short value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.BStr)] string value6, [In, MarshalAs(UnmanagedType.BStr)] string value7, [In, MarshalAs(UnmanagedType.I2)] short value8, [In, MarshalAs(UnmanagedType.R8)] double value9, [In, MarshalAs(UnmanagedType.R8)] double value10, [In, MarshalAs(UnmanagedType.R8)] double value11, [In, MarshalAs(UnmanagedType.I2)] short value12, [In, MarshalAs(UnmanagedType.I2)] short value13, [In, MarshalAs(UnmanagedType.I4)] int value14, [In, MarshalAs(UnmanagedType.I4)] int value15, [In, MarshalAs(UnmanagedType.I4)] int value16, [In, MarshalAs(UnmanagedType.Struct)] DateTime value17, [In, MarshalAs(UnmanagedType.I4)] int value18, [In, MarshalAs(UnmanagedType.R8)] double value19, [In, MarshalAs(UnmanagedType.R8)] double value20, [In, MarshalAs(UnmanagedType.R8)] double value21, [In, MarshalAs(UnmanagedType.I8)] long value22)
+        protected void raise_DeliveryEventEx([In, MarshalAs(UnmanagedType.I4)] int DeliveryID, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I2)] short PumpNumber, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I2)] short HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string ShortGradeName, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.I2)] short DeliveryState, [In, MarshalAs(UnmanagedType.I2)] short DeliveryType, [In, MarshalAs(UnmanagedType.I4)] int LockedBy, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int Age, [In, MarshalAs(UnmanagedType.Struct)] DateTime CompletedDT, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.R8)] double VolumeETot, [In, MarshalAs(UnmanagedType.R8)] double Volume2Etot, [In, MarshalAs(UnmanagedType.R8)] double ValueETot, [In, MarshalAs(UnmanagedType.I8)] long Tag)
         {
             DeliveryEventExHandler handler = this.DeliveryEventEx;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-                        value10, value11, value12, value13, value14, value15, value16, value17, value18,
-                        value19, value20, value21, value22);
+                handler(DeliveryID, PumpID, PumpNumber, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price,
+                        Volume, Value, DeliveryState, DeliveryType, LockedBy, ReservedBy, Age, CompletedDT, AttendantID,
+                        VolumeETot, Volume2Etot, ValueETot, Tag);
         }
 
-        protected void raise_DeliveryEventEx2([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.I2)] short value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.BStr)] string value6, [In, MarshalAs(UnmanagedType.BStr)] string value7, [In, MarshalAs(UnmanagedType.I2)] short value8, [In, MarshalAs(UnmanagedType.R8)] double value9, [In, MarshalAs(UnmanagedType.R8)] double value10, [In, MarshalAs(UnmanagedType.R8)] double value11, [In, MarshalAs(UnmanagedType.I2)] short value12, [In, MarshalAs(UnmanagedType.I2)] short value13, [In, MarshalAs(UnmanagedType.I4)] int value14, [In, MarshalAs(UnmanagedType.I4)] int value15, [In, MarshalAs(UnmanagedType.I4)] int value16, [In, MarshalAs(UnmanagedType.Struct)] DateTime value17, [In, MarshalAs(UnmanagedType.I4)] int value18, [In, MarshalAs(UnmanagedType.R8)] double value19, [In, MarshalAs(UnmanagedType.R8)] double value20, [In, MarshalAs(UnmanagedType.R8)] double value21, [In, MarshalAs(UnmanagedType.R8)] double value22, [In, MarshalAs(UnmanagedType.R8)] double value23, [In, MarshalAs(UnmanagedType.R8)] double value24, [In, MarshalAs(UnmanagedType.I8)] long value25, [In, MarshalAs(UnmanagedType.I4)] int value26)
+        protected void raise_DeliveryEventEx2([In, MarshalAs(UnmanagedType.I4)] int DeliveryID, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I2)] short PumpNumber, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I2)] short HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string ShortGradeName, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.I2)] short DeliveryState, [In, MarshalAs(UnmanagedType.I2)] short DeliveryType, [In, MarshalAs(UnmanagedType.I4)] int LockedBy, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int Age, [In, MarshalAs(UnmanagedType.Struct)] DateTime CompletedDT, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.R8)] double OldVolumeETot, [In, MarshalAs(UnmanagedType.R8)] double OldVolume2ETot, [In, MarshalAs(UnmanagedType.R8)] double OldValueETot, [In, MarshalAs(UnmanagedType.R8)] double NewVolumeETot, [In, MarshalAs(UnmanagedType.R8)] double NewVolume2ETot, [In, MarshalAs(UnmanagedType.R8)] double NewValueETot, [In, MarshalAs(UnmanagedType.I8)] long Tag, [In, MarshalAs(UnmanagedType.I4)] int Duration)
         {
             DeliveryEventEx2Handler handler = this.DeliveryEventEx2;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-                        value10, value11, value12, value13, value14, value15, value16, value17, value18,
-                        value19, value20, value21, value22, value23, value24, value25, value26);
+                handler(DeliveryID, PumpID, PumpNumber, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price,
+                        Volume, Value, DeliveryState, DeliveryType, LockedBy, ReservedBy, Age, CompletedDT, AttendantID,
+                        OldVolumeETot, OldVolume2ETot, OldValueETot, NewVolumeETot, NewVolume2ETot, NewValueETot, Tag, Duration);
         }
 
-        protected void raise_DeliveryEventEx3([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I4)] int value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.I4)] int value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.BStr)] string value6, [In, MarshalAs(UnmanagedType.I4)] int value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.BStr)] string value9, [In, MarshalAs(UnmanagedType.I4)] int value10, [In, MarshalAs(UnmanagedType.I4)] int value11, [In, MarshalAs(UnmanagedType.BStr)] string value12, [In, MarshalAs(UnmanagedType.BStr)] string value13, [In, MarshalAs(UnmanagedType.BStr)] string value14, [In, MarshalAs(UnmanagedType.I2)] short value15, [In, MarshalAs(UnmanagedType.I2)] short value16, [In, MarshalAs(UnmanagedType.R8)] double value17, [In, MarshalAs(UnmanagedType.I2)] short value18, [In, MarshalAs(UnmanagedType.R8)] double value19, [In, MarshalAs(UnmanagedType.R8)] double value20, [In, MarshalAs(UnmanagedType.R8)] double value21, [In, MarshalAs(UnmanagedType.Struct)] DateTime value22, [In, MarshalAs(UnmanagedType.I4)] int value23, [In, MarshalAs(UnmanagedType.I4)] int value24, [In, MarshalAs(UnmanagedType.I4)] int value25, [In, MarshalAs(UnmanagedType.I4)] int value26, [In, MarshalAs(UnmanagedType.Struct)] DateTime value27, [In, MarshalAs(UnmanagedType.R8)] double value28, [In, MarshalAs(UnmanagedType.R8)] double value29, [In, MarshalAs(UnmanagedType.R8)] double value30, [In, MarshalAs(UnmanagedType.R8)] double value31, [In, MarshalAs(UnmanagedType.R8)] double value32, [In, MarshalAs(UnmanagedType.R8)] double value33, [In, MarshalAs(UnmanagedType.I8)] long value34, [In, MarshalAs(UnmanagedType.I4)] int value35, [In, MarshalAs(UnmanagedType.I4)] int value36, [In, MarshalAs(UnmanagedType.BStr)] string value37, [In, MarshalAs(UnmanagedType.I8)] long value38, [In, MarshalAs(UnmanagedType.I4)] int value39, [In, MarshalAs(UnmanagedType.I4)] int value40, [In, MarshalAs(UnmanagedType.BStr)] string value41, [In, MarshalAs(UnmanagedType.I8)] long value42)
+        protected void raise_DeliveryEventEx3([In, MarshalAs(UnmanagedType.I4)] int DeliveryID, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I4)] int HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int HosePhysicalNumber, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.BStr)] string PumpName, [In, MarshalAs(UnmanagedType.I4)] int TankID, [In, MarshalAs(UnmanagedType.I4)] int TankNumber, [In, MarshalAs(UnmanagedType.BStr)] string TankName, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.I4)] int GradeNumber, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string GradeShortName, [In, MarshalAs(UnmanagedType.BStr)] string GradeCode, [In, MarshalAs(UnmanagedType.I2)] short DeliveryState, [In, MarshalAs(UnmanagedType.I2)] short DeliveryType, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.R8)] double Volume2, [In, MarshalAs(UnmanagedType.Struct)] DateTime CompletedDT, [In, MarshalAs(UnmanagedType.I4)] int LockedBy, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.I4)] int Age, [In, MarshalAs(UnmanagedType.Struct)] DateTime ClearedDT, [In, MarshalAs(UnmanagedType.R8)] double OldVolumeETot, [In, MarshalAs(UnmanagedType.R8)] double OldVolume2ETot, [In, MarshalAs(UnmanagedType.R8)] double OldValueETot, [In, MarshalAs(UnmanagedType.R8)] double NewVolumeETot, [In, MarshalAs(UnmanagedType.R8)] double NewVolume2ETot, [In, MarshalAs(UnmanagedType.R8)] double NewValueETot, [In, MarshalAs(UnmanagedType.I8)] long Tag, [In, MarshalAs(UnmanagedType.I4)] int Duration, [In, MarshalAs(UnmanagedType.I4)] int AttendantNumber, [In, MarshalAs(UnmanagedType.BStr)] string AttendantName, [In, MarshalAs(UnmanagedType.I8)] long AttendantTag, [In, MarshalAs(UnmanagedType.I4)] int CardClientID, [In, MarshalAs(UnmanagedType.I4)] int CardClientNumber, [In, MarshalAs(UnmanagedType.BStr)] string CardClientName, [In, MarshalAs(UnmanagedType.I8)] long CardClientTag)
         {
             DeliveryEventEx3Handler handler = this.DeliveryEventEx3;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-                        value10, value11, value12, value13, value14, value15, value16, value17, 
-                        value18, value19, value20, value21, value22, value23,
-                        value24, value25, value26, value27, value28, value29, value30, value31, value32, value33,
-                        value34, value35, value36, value37, value38, value39, value40, value41, value42);
+                handler(DeliveryID, HoseID, HoseNumber, HosePhysicalNumber, PumpID, PumpNumber, PumpName, TankID, TankNumber, TankName,
+                        GradeID, GradeNumber, GradeName, GradeShortName, GradeCode, DeliveryState, DeliveryType, Volume, 
+                        PriceLevel, Price, Value, Volume2, CompletedDT, LockedBy,
+                        ReservedBy, AttendantID, Age, ClearedDT, OldVolumeETot, OldVolume2ETot, OldValueETot, NewVolumeETot, NewVolume2ETot, NewValueETot,
+                        Tag, Duration, AttendantNumber, AttendantName, AttendantTag, CardClientID, CardClientNumber, CardClientName, CardClientTag);
         }
 
-        protected void raise_DeliveryEventEx4([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I4)] int value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.I4)] int value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.BStr)] string value6, [In, MarshalAs(UnmanagedType.I4)] int value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.BStr)] string value9, [In, MarshalAs(UnmanagedType.I4)] int value10, [In, MarshalAs(UnmanagedType.I4)] int value11, [In, MarshalAs(UnmanagedType.BStr)] string value12, [In, MarshalAs(UnmanagedType.BStr)] string value13, [In, MarshalAs(UnmanagedType.BStr)] string value14, [In, MarshalAs(UnmanagedType.I2)] short value15, [In, MarshalAs(UnmanagedType.I2)] short value16, [In, MarshalAs(UnmanagedType.R8)] double value17, [In, MarshalAs(UnmanagedType.I2)] short value18, [In, MarshalAs(UnmanagedType.R8)] double value19, [In, MarshalAs(UnmanagedType.R8)] double value20, [In, MarshalAs(UnmanagedType.R8)] double value21, [In, MarshalAs(UnmanagedType.Struct)] DateTime value22, [In, MarshalAs(UnmanagedType.I4)] int value23, [In, MarshalAs(UnmanagedType.I4)] int value24, [In, MarshalAs(UnmanagedType.I4)] int value25, [In, MarshalAs(UnmanagedType.I4)] int value26, [In, MarshalAs(UnmanagedType.Struct)] DateTime value27, [In, MarshalAs(UnmanagedType.R8)] double value28, [In, MarshalAs(UnmanagedType.R8)] double value29, [In, MarshalAs(UnmanagedType.R8)] double value30, [In, MarshalAs(UnmanagedType.R8)] double value31, [In, MarshalAs(UnmanagedType.R8)] double value32, [In, MarshalAs(UnmanagedType.R8)] double value33, [In, MarshalAs(UnmanagedType.I8)] long value34, [In, MarshalAs(UnmanagedType.I4)] int value35, [In, MarshalAs(UnmanagedType.I4)] int value36, [In, MarshalAs(UnmanagedType.BStr)] string value37, [In, MarshalAs(UnmanagedType.I8)] long value38, [In, MarshalAs(UnmanagedType.I4)] int value39, [In, MarshalAs(UnmanagedType.I4)] int value40, [In, MarshalAs(UnmanagedType.BStr)] string value41, [In, MarshalAs(UnmanagedType.I8)] long value42, [In, MarshalAs(UnmanagedType.R8)] double value43)
+        protected void raise_DeliveryEventEx4([In, MarshalAs(UnmanagedType.I4)] int DeliveryID, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I4)] int HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int HosePhysicalNumber, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.BStr)] string PumpName, [In, MarshalAs(UnmanagedType.I4)] int TankID, [In, MarshalAs(UnmanagedType.I4)] int TankNumber, [In, MarshalAs(UnmanagedType.BStr)] string TankName, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.I4)] int GradeNumber, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.BStr)] string GradeShortName, [In, MarshalAs(UnmanagedType.BStr)] string GradeCode, [In, MarshalAs(UnmanagedType.I2)] short DeliveryState, [In, MarshalAs(UnmanagedType.I2)] short DeliveryType, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.R8)] double Volume2, [In, MarshalAs(UnmanagedType.Struct)] DateTime CompletedDT, [In, MarshalAs(UnmanagedType.I4)] int LockedBy, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.I4)] int Age, [In, MarshalAs(UnmanagedType.Struct)] DateTime ClearedDT, [In, MarshalAs(UnmanagedType.R8)] double OldVolumeETot, [In, MarshalAs(UnmanagedType.R8)] double OldVolume2ETot, [In, MarshalAs(UnmanagedType.R8)] double OldValueETot, [In, MarshalAs(UnmanagedType.R8)] double NewVolumeETot, [In, MarshalAs(UnmanagedType.R8)] double NewVolume2ETot, [In, MarshalAs(UnmanagedType.R8)] double NewValueETot, [In, MarshalAs(UnmanagedType.I8)] long Tag, [In, MarshalAs(UnmanagedType.I4)] int Duration, [In, MarshalAs(UnmanagedType.I4)] int AttendantNumber, [In, MarshalAs(UnmanagedType.BStr)] string AttendantName, [In, MarshalAs(UnmanagedType.I8)] long AttendantTag, [In, MarshalAs(UnmanagedType.I4)] int CardClientID, [In, MarshalAs(UnmanagedType.I4)] int CardClientNumber, [In, MarshalAs(UnmanagedType.BStr)] string CardClientName, [In, MarshalAs(UnmanagedType.I8)] long CardClientTag, [In, MarshalAs(UnmanagedType.R8)] double PeakFlowRate)
         {
             DeliveryEventEx4Handler handler = this.DeliveryEventEx4;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-                        value10, value11, value12, value13, value14, value15, value16, value17, 
-                        value18, value19, value20, value21, value22, value23,
-                        value24, value25, value26, value27, value28, value29, value30, value31, value32, value33,
-                        value34, value35, value36, value37, value38, value39, value40, value41, value42, value43);
+                handler(DeliveryID, HoseID, HoseNumber, HosePhysicalNumber, PumpID, PumpNumber, PumpName, TankID, TankNumber, TankName,
+                        GradeID, GradeNumber, GradeName, GradeShortName, GradeCode, DeliveryState, DeliveryType, Volume, 
+                        PriceLevel, Price, Value, Volume2, CompletedDT, LockedBy,
+                        ReservedBy, AttendantID, Age, ClearedDT, OldVolumeETot, OldVolume2ETot, OldValueETot, NewVolumeETot, NewVolume2ETot, NewValueETot,
+                        Tag, Duration, AttendantNumber, AttendantName, AttendantTag, CardClientID, CardClientNumber, CardClientName, CardClientTag, PeakFlowRate);
         }
 
-        protected void raise_ClientEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.BStr)] string value2)
+        protected void raise_ClientEvent([In, MarshalAs(UnmanagedType.I4)] int ClientID, [In, MarshalAs(UnmanagedType.I4)] int EventID, [In, MarshalAs(UnmanagedType.BStr)] string EventText)
         {
             ClientEventHandler handler = this.ClientEvent;
             if (handler != null)
-                handler(value0, value1, value2);
+                handler(ClientID, EventID, EventText);
         }
 
-        protected void raise_ServerEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.BStr)] string value1)
+        protected void raise_ServerEvent([In, MarshalAs(UnmanagedType.I4)] int EventID, [In, MarshalAs(UnmanagedType.BStr)] string EventText)
         {
             ServerEventHandler handler = this.ServerEvent;
             if (handler != null)
-                handler(value0, value1);
+                handler(EventID, EventText);
         }
 
-        protected void raise_DBLogEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.Struct)] DateTime value2, [In, MarshalAs(UnmanagedType.BStr)] string value3)
+        protected void raise_DBLogEvent([In, MarshalAs(UnmanagedType.I4)] int EventType, [In, MarshalAs(UnmanagedType.I4)] int DeviceID, [In, MarshalAs(UnmanagedType.Struct)] DateTime EventDT, [In, MarshalAs(UnmanagedType.BStr)] string EventText)
         {
             DBLogEventHandler handler = this.DBLogEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3);
+                handler(EventType, DeviceID, EventDT, EventText);
         }
 
-        protected void raise_DBLogDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.R8)] double value4, [In, MarshalAs(UnmanagedType.I2)] short value5, [In, MarshalAs(UnmanagedType.R8)] double value6, [In, MarshalAs(UnmanagedType.R8)] double value7, [In, MarshalAs(UnmanagedType.R8)] double value8, [In, MarshalAs(UnmanagedType.I4)] int value9, [In, MarshalAs(UnmanagedType.I4)] int value10, [In, MarshalAs(UnmanagedType.Struct)] DateTime value11)
+        protected void raise_DBLogDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int DeliveryID, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I2)] short DeliveryState, [In, MarshalAs(UnmanagedType.I2)] short DeliveryType, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.R8)] double Volume2, [In, MarshalAs(UnmanagedType.I4)] int ReservedBy, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.Struct)] DateTime DeliveryDT)
         {
             DBLogDeliveryEventHandler handler = this.DBLogDeliveryEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11);
+                handler(DeliveryID, HoseID, DeliveryState, DeliveryType, Volume, PriceLevel, Price, Value, Volume2, ReservedBy, AttendantID, DeliveryDT);
         }
 
-        protected void raise_DBClearDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I2)] short value1, [In, MarshalAs(UnmanagedType.I4)] int value2, [In, MarshalAs(UnmanagedType.Struct)] DateTime value3, [In, MarshalAs(UnmanagedType.I4)] int value4)
+        protected void raise_DBClearDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int DeliveryID, [In, MarshalAs(UnmanagedType.I2)] short DeliveryType, [In, MarshalAs(UnmanagedType.I4)] int ClearedBY, [In, MarshalAs(UnmanagedType.Struct)] DateTime ClearedDT, [In, MarshalAs(UnmanagedType.I4)] int AttendantID)
         {
             DBClearDeliveryEventHandler handler = this.DBClearDeliveryEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4);
+                handler(DeliveryID, DeliveryType, ClearedBY, ClearedDT, AttendantID);
         }
 
-        protected void raise_DBStackDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int value0)
+        protected void raise_DBStackDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int DeliveryID)
         {
             DBStackDeliveryEventHandler handler = this.DBStackDeliveryEvent;
             if (handler != null)
-                handler(value0);
+                handler(DeliveryID);
         }
 
-        protected void raise_DBLogETotalsEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.R8)] double value1, [In, MarshalAs(UnmanagedType.R8)] double value2, [In, MarshalAs(UnmanagedType.R8)] double value3, [In, MarshalAs(UnmanagedType.R8)] double value4)
+        protected void raise_DBLogETotalsEvent([In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.R8)] double VolumeETot, [In, MarshalAs(UnmanagedType.R8)] double ValueETot)
         {
             DBLogETotalsEventHandler handler = this.DBLogETotalsEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4);
+                handler(HoseID, Volume, Value, VolumeETot, ValueETot);
         }
 
-        protected void raise_DBLogETotalsEventEx([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.R8)] double value1, [In, MarshalAs(UnmanagedType.R8)] double value2, [In, MarshalAs(UnmanagedType.R8)] double value3, [In, MarshalAs(UnmanagedType.R8)] double value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.I4)] int value6, [In, MarshalAs(UnmanagedType.I4)] int value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.BStr)] string value9, [In, MarshalAs(UnmanagedType.I4)] int value10, [In, MarshalAs(UnmanagedType.I4)] int value11, [In, MarshalAs(UnmanagedType.BStr)] string value12, [In, MarshalAs(UnmanagedType.I4)] int value13, [In, MarshalAs(UnmanagedType.BStr)] string value14)
+        protected void raise_DBLogETotalsEventEx([In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.R8)] double VolumeETot, [In, MarshalAs(UnmanagedType.R8)] double ValueETot, [In, MarshalAs(UnmanagedType.I4)] int HoseNumber, [In, MarshalAs(UnmanagedType.I4)] int HosePhysicalNumber, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.BStr)] string PumpName, [In, MarshalAs(UnmanagedType.I4)] int TankID, [In, MarshalAs(UnmanagedType.I4)] int TankNumber, [In, MarshalAs(UnmanagedType.BStr)] string TankName, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName)
         {
             DBLogETotalsEventExHandler handler = this.DBLogETotalsEventEx;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11, value12, value13, value14);
+                handler(HoseID, Volume, Value, VolumeETot, ValueETot, HoseNumber, HosePhysicalNumber, PumpID, PumpNumber, PumpName, TankID, TankNumber, TankName, GradeID, GradeName);
         }
-        protected void raise_DBTriggerEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1)
+        protected void raise_DBTriggerEvent([In, MarshalAs(UnmanagedType.I4)] int TableID, [In, MarshalAs(UnmanagedType.I4)] int RowID)
         {
             DBTriggerEventHandler handler = this.DBTriggerEvent;
             if (handler != null)
-                handler(value0, value1);
+                handler(TableID, RowID);
         }
 
         /// <summary>
@@ -455,116 +455,116 @@ namespace RalvaTo
                 handler();
         }
 
-        protected void raise_DBAttendantLogonEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1)
+        protected void raise_DBAttendantLogonEvent([In, MarshalAs(UnmanagedType.I4)] int ID, [In, MarshalAs(UnmanagedType.I4)] int PumpID)
         {
             DBAttendantLogonEventHandler handler = this.DBAttendantLogonEvent;
             if (handler != null)
-                handler(value0, value1);
+                handler(ID, PumpID);
         }
 
-        protected void raise_DBAttendantLogoffEvent([In, MarshalAs(UnmanagedType.I4)] int value0)
+        protected void raise_DBAttendantLogoffEvent([In, MarshalAs(UnmanagedType.I4)] int ID)
         {
             DBAttendantLogoffEventHandler handler = this.DBAttendantLogoffEvent;
             if (handler != null)
-                handler(value0);
+                handler(ID);
         }
 
-        protected void raise_CurrentPumpEvent([In, MarshalAs(UnmanagedType.I4)] int value0)
+        protected void raise_CurrentPumpEvent([In, MarshalAs(UnmanagedType.I4)] int NewCurrentPump)
         {
             CurrentPumpEventHandler handler = this.CurrentPumpEvent;
             if (handler != null)
-                handler(value0);
+                handler(NewCurrentPump);
         }
 
-        protected void raise_DBTankStatusEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.R8)] double value1, [In, MarshalAs(UnmanagedType.R8)] double value2, [In, MarshalAs(UnmanagedType.R8)] double value3, [In, MarshalAs(UnmanagedType.R8)] double value4, [In, MarshalAs(UnmanagedType.R8)] double value5, [In, MarshalAs(UnmanagedType.R8)] double value6, [In, MarshalAs(UnmanagedType.R8)] double value7)
+        protected void raise_DBTankStatusEvent([In, MarshalAs(UnmanagedType.I4)] int TankID, [In, MarshalAs(UnmanagedType.R8)] double GaugeVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeTCVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeUllage, [In, MarshalAs(UnmanagedType.R8)] double GaugeTemperature, [In, MarshalAs(UnmanagedType.R8)] double GaugeLevel, [In, MarshalAs(UnmanagedType.R8)] double GaugeWaterVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeWaterLevel)
         {
             DBTankStatusEventHandler handler = this.DBTankStatusEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7);
+                handler(TankID, GaugeVolume, GaugeTCVolume, GaugeUllage, GaugeTemperature, GaugeLevel, GaugeWaterVolume, GaugeWaterLevel);
         }
 
-        protected void raise_DBTankStatusEventEx([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.R8)] double value1, [In, MarshalAs(UnmanagedType.R8)] double value2, [In, MarshalAs(UnmanagedType.R8)] double value3, [In, MarshalAs(UnmanagedType.R8)] double value4, [In, MarshalAs(UnmanagedType.R8)] double value5, [In, MarshalAs(UnmanagedType.R8)] double value6, [In, MarshalAs(UnmanagedType.R8)] double value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.BStr)] string value9, [In, MarshalAs(UnmanagedType.I4)] int value10, [In, MarshalAs(UnmanagedType.BStr)] string value11, [In, MarshalAs(UnmanagedType.I2)] short value12, [In, MarshalAs(UnmanagedType.R8)] double value13, [In, MarshalAs(UnmanagedType.R8)] double value14, [In, MarshalAs(UnmanagedType.I4)] int value15, [In, MarshalAs(UnmanagedType.I2)] short value16)
+        protected void raise_DBTankStatusEventEx([In, MarshalAs(UnmanagedType.I4)] int TankID, [In, MarshalAs(UnmanagedType.R8)] double GaugeVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeTCVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeUllage, [In, MarshalAs(UnmanagedType.R8)] double GaugeTemperature, [In, MarshalAs(UnmanagedType.R8)] double GaugeLevel, [In, MarshalAs(UnmanagedType.R8)] double GaugeWaterVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeWaterLevel, [In, MarshalAs(UnmanagedType.I4)] int TankNumber, [In, MarshalAs(UnmanagedType.BStr)] string TankName, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.I2)] short Type, [In, MarshalAs(UnmanagedType.R8)] double Capacity, [In, MarshalAs(UnmanagedType.R8)] double Diameter, [In, MarshalAs(UnmanagedType.I4)] int GaugeID, [In, MarshalAs(UnmanagedType.I2)] short ProbeNo)
         {
             DBTankStatusEventExHandler handler = this.DBTankStatusEventEx;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11, value12, value13, value14, value15, value16);
+                handler(TankID, GaugeVolume, GaugeTCVolume, GaugeUllage, GaugeTemperature, GaugeLevel, GaugeWaterVolume, GaugeWaterLevel, TankNumber, TankName, GradeID, GradeName, Type, Capacity, Diameter, GaugeID, ProbeNo);
         }
 
-        protected void raise_DBTankStatusEventEx2([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.R8)] double value1, [In, MarshalAs(UnmanagedType.R8)] double value2, [In, MarshalAs(UnmanagedType.R8)] double value3, [In, MarshalAs(UnmanagedType.R8)] double value4, [In, MarshalAs(UnmanagedType.R8)] double value5, [In, MarshalAs(UnmanagedType.R8)] double value6, [In, MarshalAs(UnmanagedType.R8)] double value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.BStr)] string value9, [In, MarshalAs(UnmanagedType.I4)] int value10, [In, MarshalAs(UnmanagedType.BStr)] string value11, [In, MarshalAs(UnmanagedType.I2)] short value12, [In, MarshalAs(UnmanagedType.R8)] double value13, [In, MarshalAs(UnmanagedType.R8)] double value14, [In, MarshalAs(UnmanagedType.I4)] int value15, [In, MarshalAs(UnmanagedType.I2)] short value16, [In, MarshalAs(UnmanagedType.I2)] short value17, [In, MarshalAs(UnmanagedType.I4)] int value18)
+        protected void raise_DBTankStatusEventEx2([In, MarshalAs(UnmanagedType.I4)] int TankID, [In, MarshalAs(UnmanagedType.R8)] double GaugeVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeTCVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeUllage, [In, MarshalAs(UnmanagedType.R8)] double GaugeTemperature, [In, MarshalAs(UnmanagedType.R8)] double GaugeLevel, [In, MarshalAs(UnmanagedType.R8)] double GaugeWaterVolume, [In, MarshalAs(UnmanagedType.R8)] double GaugeWaterLevel, [In, MarshalAs(UnmanagedType.I4)] int TankNumber, [In, MarshalAs(UnmanagedType.BStr)] string TankName, [In, MarshalAs(UnmanagedType.I4)] int GradeID, [In, MarshalAs(UnmanagedType.BStr)] string GradeName, [In, MarshalAs(UnmanagedType.I2)] short Type, [In, MarshalAs(UnmanagedType.R8)] double Capacity, [In, MarshalAs(UnmanagedType.R8)] double Diameter, [In, MarshalAs(UnmanagedType.I4)] int GaugeID, [In, MarshalAs(UnmanagedType.I2)] short ProbeNo, [In, MarshalAs(UnmanagedType.I2)] short State, [In, MarshalAs(UnmanagedType.I4)] int AlarmsMask)
         {
             DBTankStatusEventEx2Handler handler = this.DBTankStatusEventEx2;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11, value12, value13, value14, value15, value16, value17, value18);
+                handler(TankID, GaugeVolume, GaugeTCVolume, GaugeUllage, GaugeTemperature, GaugeLevel, GaugeWaterVolume, GaugeWaterLevel, TankNumber, TankName, GradeID, GradeName, Type, Capacity, Diameter, GaugeID, ProbeNo, State, AlarmsMask);
         }
 
-        protected void raise_SerialPortEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.BStr)] string value4)
+        protected void raise_SerialPortEvent([In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I4)] int ZBID, [In, MarshalAs(UnmanagedType.I2)] short Slot, [In, MarshalAs(UnmanagedType.I2)] short Result, [In, MarshalAs(UnmanagedType.BStr)] string RxMsg)
         {
             SerialPortEventHandler handler = this.SerialPortEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4);
+                handler(PortID, ZBID, Slot, Result, RxMsg);
         }
 
-        protected void raise_ZBEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I8)] long value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.I2)] short value4, [In, MarshalAs(UnmanagedType.BStr)] string value5)
+        protected void raise_ZBEvent([In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I4)] int ZBID, [In, MarshalAs(UnmanagedType.I8)] long ZBAddress, [In, MarshalAs(UnmanagedType.I2)] short Result, [In, MarshalAs(UnmanagedType.I2)] short MsgType, [In, MarshalAs(UnmanagedType.BStr)] string RxMsg)
         {
             ZBEventHandler handler = this.ZBEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5);
+                handler(PortID, ZBID, ZBAddress, Result, MsgType, RxMsg);
         }
 
-        protected void raise_UVEEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I4)] int value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.BStr)] string value4)
+        protected void raise_UVEEvent([In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I4)] int HoseNumber, [In, MarshalAs(UnmanagedType.BStr)] string UVE)
         {
             UVEEventHandler handler = this.UVEEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4);
+                handler(PumpID, PumpNumber, HoseID, HoseNumber, UVE);
         }
 
-        protected void raise_ZBStatusEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I8)] long value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.I2)] short value4, [In, MarshalAs(UnmanagedType.I2)] short value5)
+        protected void raise_ZBStatusEvent([In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I4)] int ZBID, [In, MarshalAs(UnmanagedType.I8)] long ZBAddress, [In, MarshalAs(UnmanagedType.I2)] short Condition, [In, MarshalAs(UnmanagedType.I2)] short Count, [In, MarshalAs(UnmanagedType.I2)] short Strength)
         {
             ZBStatusEventHandler handler = this.ZBStatusEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5);
+                handler(PortID, ZBID, ZBAddress, Condition, Count, Strength);
         }
 
-        protected void raise_ZB2GStatusEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I8)] long value1, [In, MarshalAs(UnmanagedType.I2)] short value2, [In, MarshalAs(UnmanagedType.I2)] short value3, [In, MarshalAs(UnmanagedType.I8)] long value4, [In, MarshalAs(UnmanagedType.I2)] short value5, [In, MarshalAs(UnmanagedType.I2)] short value6, [In, MarshalAs(UnmanagedType.I2)] short value7)
+        protected void raise_ZB2GStatusEvent([In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I8)] long ZBAddress, [In, MarshalAs(UnmanagedType.I2)] short LQI, [In, MarshalAs(UnmanagedType.I2)] short RSSI, [In, MarshalAs(UnmanagedType.I8)] long ParZBAddress, [In, MarshalAs(UnmanagedType.I2)] short ZBChannel, [In, MarshalAs(UnmanagedType.I2)] short MemBlocks, [In, MarshalAs(UnmanagedType.I2)] short MemFree)
         {
             ZB2GStatusEventHandler handler = this.ZB2GStatusEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7);
+                handler(PortID, ZBAddress, LQI, RSSI, ParZBAddress, ZBChannel, MemBlocks, MemFree);
         }
 
-        protected void raise_PanIDEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I8)] long value1)
+        protected void raise_PanIDEvent([In, MarshalAs(UnmanagedType.I4)] int PortID, [In, MarshalAs(UnmanagedType.I8)] long PanID)
         {
             ZBPanIDEventHandler handler = this.PanIDEvent;
             if (handler != null)
-                handler(value0, value1);
+                handler(PortID, PanID);
         }
 
-        protected void raise_ZeroDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I4)] int value2, [In, MarshalAs(UnmanagedType.I4)] int value3)
+        protected void raise_ZeroDeliveryEvent([In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.I4)] int HoseID, [In, MarshalAs(UnmanagedType.I4)] int HoseNumber)
         {
             ZeroDeliveryEventHandler handler = this.ZeroDeliveryEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3);
+                handler(PumpID, PumpNumber, HoseID, HoseNumber);
         }
 
-        protected void raise_CardReadEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.BStr)] string value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.I2)] short value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.I8)] long value6, [In, MarshalAs(UnmanagedType.Struct)] DateTime value7)
+        protected void raise_CardReadEvent([In, MarshalAs(UnmanagedType.I4)] int CardReadID, [In, MarshalAs(UnmanagedType.I4)] int Number, [In, MarshalAs(UnmanagedType.BStr)] string Name, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I2)] short Type, [In, MarshalAs(UnmanagedType.I4)] int ParentID, [In, MarshalAs(UnmanagedType.I8)] long Tag, [In, MarshalAs(UnmanagedType.Struct)] DateTime TimeStamp)
         {
             CardReadEventHandler handler = this.CardReadEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7);
+                handler(CardReadID, Number, Name, PumpID, Type, ParentID, Tag, TimeStamp);
         }
 
-        protected void raise_LogEventEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I2)] short value1, [In, MarshalAs(UnmanagedType.I4)] int value2, [In, MarshalAs(UnmanagedType.I4)] int value3, [In, MarshalAs(UnmanagedType.BStr)] string value4, [In, MarshalAs(UnmanagedType.I2)] short value5, [In, MarshalAs(UnmanagedType.I2)] short value6, [In, MarshalAs(UnmanagedType.BStr)] string value7, [In, MarshalAs(UnmanagedType.Struct)] DateTime value8, [In, MarshalAs(UnmanagedType.Struct)] DateTime value9, [In, MarshalAs(UnmanagedType.I4)] int value10, [In, MarshalAs(UnmanagedType.I4)] int value11, [In, MarshalAs(UnmanagedType.R8)] double value12, [In, MarshalAs(UnmanagedType.R8)] double value13, [In, MarshalAs(UnmanagedType.R8)] double value14, [In, MarshalAs(UnmanagedType.R8)] double value15, [In, MarshalAs(UnmanagedType.R8)] double value16, [In, MarshalAs(UnmanagedType.R8)] double value17)
+        protected void raise_LogEventEvent([In, MarshalAs(UnmanagedType.I4)] int LogEventID, [In, MarshalAs(UnmanagedType.I2)] short DeviceType, [In, MarshalAs(UnmanagedType.I4)] int DeviceID, [In, MarshalAs(UnmanagedType.I4)] int DeviceNumber, [In, MarshalAs(UnmanagedType.BStr)] string DeviceName, [In, MarshalAs(UnmanagedType.I2)] short EventLevel, [In, MarshalAs(UnmanagedType.I2)] short EventType, [In, MarshalAs(UnmanagedType.BStr)] string EventDesc, [In, MarshalAs(UnmanagedType.Struct)] DateTime GeneratedDT, [In, MarshalAs(UnmanagedType.Struct)] DateTime ClearedDT, [In, MarshalAs(UnmanagedType.I4)] int ClearedBy, [In, MarshalAs(UnmanagedType.I4)] int AckedBy, [In, MarshalAs(UnmanagedType.R8)] double Volume, [In, MarshalAs(UnmanagedType.R8)] double Value, [In, MarshalAs(UnmanagedType.R8)] double ProductVolume, [In, MarshalAs(UnmanagedType.R8)] double ProductLevel, [In, MarshalAs(UnmanagedType.R8)] double WaterLevel, [In, MarshalAs(UnmanagedType.R8)] double Temperature)
         {
             LogEventEventHandler handler = this.LogEventEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11, value12, value13, value14, value15, value16, value17);
+                handler(LogEventID, DeviceType, DeviceID, DeviceNumber, DeviceName, EventLevel, EventType, EventDesc, GeneratedDT, ClearedDT, ClearedBy, AckedBy, Volume, Value, ProductVolume, ProductLevel, WaterLevel, Temperature);
         }
 
-        protected void raise_SaleItemEvent([In, MarshalAs(UnmanagedType.I4)] int value0, [In, MarshalAs(UnmanagedType.I4)] int value1, [In, MarshalAs(UnmanagedType.I4)] int value2, [In, MarshalAs(UnmanagedType.BStr)] string value3, [In, MarshalAs(UnmanagedType.I8)] long value4, [In, MarshalAs(UnmanagedType.I4)] int value5, [In, MarshalAs(UnmanagedType.BStr)] string value6, [In, MarshalAs(UnmanagedType.BStr)] string value7, [In, MarshalAs(UnmanagedType.I4)] int value8, [In, MarshalAs(UnmanagedType.I4)] int value9, [In, MarshalAs(UnmanagedType.BStr)] string value10, [In, MarshalAs(UnmanagedType.I4)] int value11, [In, MarshalAs(UnmanagedType.I4)] int value12, [In, MarshalAs(UnmanagedType.BStr)] string value13, [In, MarshalAs(UnmanagedType.I8)] long value14, [In, MarshalAs(UnmanagedType.I4)] int value15, [In, MarshalAs(UnmanagedType.I4)] int value16, [In, MarshalAs(UnmanagedType.BStr)] string value17, [In, MarshalAs(UnmanagedType.I8)] long value18, [In, MarshalAs(UnmanagedType.I2)] short value19, [In, MarshalAs(UnmanagedType.R8)] double value20, [In, MarshalAs(UnmanagedType.R8)] double value21, [In, MarshalAs(UnmanagedType.Struct)] DateTime value22, [In, MarshalAs(UnmanagedType.Struct)] DateTime value23, [In, MarshalAs(UnmanagedType.I4)] int value24, [In, MarshalAs(UnmanagedType.I4)] int value25, [In, MarshalAs(UnmanagedType.I2)] short value26, [In, MarshalAs(UnmanagedType.I2)] short value27, [In, MarshalAs(UnmanagedType.BStr)] string value28, [In, MarshalAs(UnmanagedType.BStr)] string value29, [In, MarshalAs(UnmanagedType.BStr)] string value30, [In, MarshalAs(UnmanagedType.BStr)] string value31, [In, MarshalAs(UnmanagedType.I2)] short value32)
+        protected void raise_SaleItemEvent([In, MarshalAs(UnmanagedType.I4)] int SaleItemID, [In, MarshalAs(UnmanagedType.I4)] int ProductID, [In, MarshalAs(UnmanagedType.I4)] int ProductNumber, [In, MarshalAs(UnmanagedType.BStr)] string ProductName, [In, MarshalAs(UnmanagedType.I8)] long ProductTag, [In, MarshalAs(UnmanagedType.I4)] int ProductGroup, [In, MarshalAs(UnmanagedType.BStr)] string ProductGroupName, [In, MarshalAs(UnmanagedType.BStr)] string Barcode, [In, MarshalAs(UnmanagedType.I4)] int PumpID, [In, MarshalAs(UnmanagedType.I4)] int PumpNumber, [In, MarshalAs(UnmanagedType.BStr)] string PumpName, [In, MarshalAs(UnmanagedType.I4)] int AttendantID, [In, MarshalAs(UnmanagedType.I4)] int pAttendantNumber, [In, MarshalAs(UnmanagedType.BStr)] string AttendantName, [In, MarshalAs(UnmanagedType.I8)] long AttendantTag, [In, MarshalAs(UnmanagedType.I4)] int CardClientID, [In, MarshalAs(UnmanagedType.I4)] int CardClientNumber, [In, MarshalAs(UnmanagedType.BStr)] string CardClientName, [In, MarshalAs(UnmanagedType.I8)] long CardClientTag, [In, MarshalAs(UnmanagedType.I2)] short PriceLevel, [In, MarshalAs(UnmanagedType.R8)] double Price, [In, MarshalAs(UnmanagedType.R8)] double Quantity, [In, MarshalAs(UnmanagedType.Struct)] DateTime AddedDT, [In, MarshalAs(UnmanagedType.Struct)] DateTime ClearedDT, [In, MarshalAs(UnmanagedType.I4)] int LockedBy, [In, MarshalAs(UnmanagedType.I4)] int ClearedBy, [In, MarshalAs(UnmanagedType.I2)] short LoggedDB, [In, MarshalAs(UnmanagedType.I2)] short LoggedVolumetric, [In, MarshalAs(UnmanagedType.BStr)] string Plate, [In, MarshalAs(UnmanagedType.BStr)] string DriverID, [In, MarshalAs(UnmanagedType.BStr)] string ExtTransactionID, [In, MarshalAs(UnmanagedType.BStr)] string AuthID, [In, MarshalAs(UnmanagedType.I2)] short AuthType)
         {
             SaleItemEventHandler handler = this.SaleItemEvent;
             if (handler != null)
-                handler(value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11, value12, value13, value14, value15, value16, value17, value18, value19, value20, value21, value22, value23, value24, value25, value26, value27, value28, value29, value30, value31, value32);
+                handler(SaleItemID, ProductID, ProductNumber, ProductName, ProductTag, ProductGroup, ProductGroupName, Barcode, PumpID, PumpNumber, PumpName, AttendantID, pAttendantNumber, AttendantName, AttendantTag, CardClientID, CardClientNumber, CardClientName, CardClientTag, PriceLevel, Price, Quantity, AddedDT, ClearedDT, LockedBy, ClearedBy, LoggedDB, LoggedVolumetric, Plate, DriverID, ExtTransactionID, AuthID, AuthType);
         }
         #endregion Raise Events
 

@@ -202,9 +202,9 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
         }
 
     public event DeliverySelectedHandler DeliverySelected;
-      protected void raise_DeliverySelected(EZDelivery value0) {
+      protected void raise_DeliverySelected(EZDelivery pDel) {
         DeliverySelectedHandler temp     = DeliverySelected;
-        if (temp!=null) temp(value0);
+        if (temp!=null) temp(pDel);
     }
 public EZDelListBox(EZPump pEZPump) {
     _pEZPump = pEZPump;

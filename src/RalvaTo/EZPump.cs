@@ -36,82 +36,82 @@ namespace RalvaTo
 		/// the null test and the call cannot cause a null reference. The same pattern is used in
 		/// every raise_ method below.
 		/// </summary>
-		protected void raise_StatusEvent(EZPump  value0, short value1, short value2, int value3, int value4,
-										short value5, int value6, string value7, string value8, short value9,
-										double value10, double value11, double value12, short value13)
+		protected void raise_StatusEvent(EZPump  Sender, short State, short ReservedFor, int ReservedBy, int HoseID,
+										short HoseNumber, int GradeID, string GradeName, string ShortGradeName, short PriceLevel,
+										double Price, double Volume, double Value, short StackSize)
 		{
 			StatusEventHandler handler = StatusEvent;
 			if(handler != null)
 			{
-				handler(	value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, value11, value12, value13);
+				handler(	Sender, State, ReservedFor, ReservedBy, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price, Volume, Value, StackSize);
 			}
 		}
 
 		public event StatusEventExHandler StatusEventEx;
-		protected void raise_StatusEventEx(EZPump  value0, short value1, short value2, int value3, int value4,
-									int value5, int value6, int value7, int value8, string value9, string value10,
-									short value11, double value12, double value13, double value14, short value15,
-									long value16, int value17, int value18, string value19, long value20,
-									int value21, int value22, string value23, long value24
+		protected void raise_StatusEventEx(EZPump  Sender, short State, short ReservedFor, int ReservedBy, int HoseID,
+									int HoseNumber, int HosePhysicalNumber, int GradeID, int GradeNumber, string GradeName, string ShortGradeName,
+									short PriceLevel, double Price, double Volume, double Value, short StackSize,
+									long Tag, int AttendantID, int AttendantNumber, string AttendantName, long AttendantTag,
+									int CardClientID, int CardClientNumber, string CardClientName, long CardClientTag
 									)
 		{
 			StatusEventExHandler handler = StatusEventEx;
 			if(handler != null)
 			{
-				handler(	value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, 
-							value11, value12, value13, value14, value15, value16, value17, value18, value19, value20, 
-							value21, value22, value23, value24
+				handler(	Sender, State, ReservedFor, ReservedBy, HoseID, HoseNumber, HosePhysicalNumber, GradeID, GradeNumber, GradeName, ShortGradeName, 
+							PriceLevel, Price, Volume, Value, StackSize, Tag, AttendantID, AttendantNumber, AttendantName, AttendantTag, 
+							CardClientID, CardClientNumber, CardClientName, CardClientTag
 				);
 			}
 		}
 
 		public event StatusEventEx2Handler StatusEventEx2;
-		protected void raise_StatusEventEx2(EZPump  value0, short value1, short value2, int value3, int value4,
-									int value5, int value6, int value7, int value8, string value9, string value10,
-									short value11, double value12, double value13, double value14, short value15,
-									long value16, int value17, int value18, string value19, long value20,
-									int value21, int value22, string value23, long value24,
-									double value25, double value26
+		protected void raise_StatusEventEx2(EZPump  Sender, short State, short ReservedFor, int ReservedBy, int HoseID,
+									int HoseNumber, int HosePhysicalNumber, int GradeID, int GradeNumber, string GradeName, string ShortGradeName,
+									short PriceLevel, double Price, double Volume, double Value, short StackSize,
+									long Tag, int AttendantID, int AttendantNumber, string AttendantName, long AttendantTag,
+									int CardClientID, int CardClientNumber, string CardClientName, long CardClientTag,
+									double CurFlowRate, double PeakFlowRate
 									)
 		{
 			StatusEventEx2Handler handler = StatusEventEx2;
 			if(handler != null)
 			{
-				handler(	value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, value10, 
-							value11, value12, value13, value14, value15, value16, value17, value18, value19, value20, 
-							value21, value22, value23, value24, value25, value26
+				handler(	Sender, State, ReservedFor, ReservedBy, HoseID, HoseNumber, HosePhysicalNumber, GradeID, GradeNumber, GradeName, ShortGradeName, 
+							PriceLevel, Price, Volume, Value, StackSize, Tag, AttendantID, AttendantNumber, AttendantName, AttendantTag, 
+							CardClientID, CardClientNumber, CardClientName, CardClientTag, CurFlowRate, PeakFlowRate
 						);
 			}
 		}
 
 		public event PumpDeliveryEventHandler DeliveryEvent;
-		protected void raise_DeliveryEvent( EZPump	value0,  int value1, int value2, short value3, int value4, string value5, string value6,
-										short value7, double value8, double value9, double value10, short value11, short value12, 
-										int value13, int value14, int value15, DateTime value16, int value17                    )
+		protected void raise_DeliveryEvent( EZPump	Sender,  int DeliveryID, int HoseID, short HoseNumber, int GradeID, string GradeName, string ShortGradeName,
+										short PriceLevel, double Price, double Volume, double Value, short DeliveryState, short DeliveryType, 
+										int LockedBy, int ReservedBy, int Age, DateTime CompletedDT, int AttendantID                    )
 		{
 			PumpDeliveryEventHandler handler = DeliveryEvent;
 			if(handler != null)
 			{
-				handler(	value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, 
-							value10, value11, value12, value13, value14, value15, value16, value17
+				handler(	Sender, DeliveryID, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price, Volume, 
+							Value, DeliveryState, DeliveryType, LockedBy, ReservedBy, Age, CompletedDT, AttendantID
 						);
 			}
 		}
 
 		public event PumpDeliveryEventExHandler DeliveryEventEx;
-		protected void raise_DeliveryEventEx(	EZPump value0, int value1, int value2, short value3, int value4,
-										string value5, string value6, short value7, double value8, double value9, 
-										double value10, short value11, short value12, int value13, int value14, 
-										int value15, DateTime value16, int value17, double value18, double value19, 
-										double value20, long value21
+		protected void raise_DeliveryEventEx(	EZPump Sender, int DeliveryID, int HoseID, short HoseNumber, int GradeID,
+										string GradeName, string ShortGradeName, short PriceLevel, double Price, double Volume, 
+										double Value, short DeliveryState, short DeliveryType, int LockedBy, int ReservedBy, 
+										int Age, DateTime CompletedDT, int AttendantID, double VolumeETot, double Volume2Etot, 
+										double ValueETot, long Tag
 									    )
 		{
 			PumpDeliveryEventExHandler handler = DeliveryEventEx;
 			if(handler != null)
 			{
-				handler(	value0, value1, value2, value3, value4, value5, value6, value7, value8, value9, 
-							value10, value11, value12, value13, value14, value15, value16, value17, value18,
-							value19, value20, value21
+				handler(	Sender, DeliveryID, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price, Volume, 
+							Value, DeliveryState, DeliveryType, LockedBy, ReservedBy, Age, CompletedDT, AttendantID, VolumeETot,
+							Volume2Etot, ValueETot, Tag
 						);
 			}
 		}
@@ -121,39 +121,39 @@ namespace RalvaTo
 		/// This carries the richest delivery record, with tank, totals, duration and card client.
 		/// DeliveryEventSink raises it only when OldVolumeETot is not negative.
 		/// </summary>
-		protected void raise_DeliveryEventEx3(EZPump  value0, int value1, int value2, int value3, int value4, int value5, int value6,
-										string value7, int value8, int value9, string value10, int value11, int value12, string value13,
-										string value14, string value15, short value16, short value17, double value18, short value19,
-										double value20, double value21, double value22, DateTime value23, int value24, int value25,
-										int value26, int value27, DateTime value28, double value29, double value30, double value31,
-										double value32, double value33, double value34, long value35, int value36, int value37,
-										string value38, long value39, int value40, int value41, string value42, long value43
+		protected void raise_DeliveryEventEx3(EZPump  Sender, int DeliveryID, int HoseID, int HoseNumber, int HosePhysicalNumber, int PumpID, int PumpNumber,
+										string PumpName, int TankID, int TankNumber, string TankName, int GradeID, int GradeNumber, string GradeName,
+										string GradeShortName, string GradeCode, short DeliveryState, short DeliveryType, double Volume, short PriceLevel,
+										double Price, double Value, double Volume2, DateTime CompletedDT, int LockedBy, int ReservedBy,
+										int AttendantID, int Age, DateTime ClearedDT, double OldVolumeETot, double OldVolume2ETot, double OldValueETot,
+										double NewVolumeETot, double NewVolume2ETot, double NewValueETot, long Tag, int Duration, int AttendantNumber,
+										string AttendantName, long AttendantTag, int CardClientID, int CardClientNumber, string CardClientName, long CardClientTag
 									)
 		{
 			PumpDeliveryEventEx3Handler handler = DeliveryEventEx3;
 			if(handler != null)
 			{
-				handler(	value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-							value10, value11, value12, value13, value14, value15, value16, value17, value18,
-							value19, value20, value21, value22, value23, value24, value25, value26, value27,
-							value28, value29, value30, value31, value32, value33, value34, value35, value36,
-							value37, value38, value39, value40, value41, value42, value43
+				handler(	Sender, DeliveryID, HoseID, HoseNumber, HosePhysicalNumber, PumpID, PumpNumber, PumpName, TankID, TankNumber,
+							TankName, GradeID, GradeNumber, GradeName, GradeShortName, GradeCode, DeliveryState, DeliveryType, Volume,
+							PriceLevel, Price, Value, Volume2, CompletedDT, LockedBy, ReservedBy, AttendantID, Age,
+							ClearedDT, OldVolumeETot, OldVolume2ETot, OldValueETot, NewVolumeETot, NewVolume2ETot, NewValueETot, Tag, Duration,
+							AttendantNumber, AttendantName, AttendantTag, CardClientID, CardClientNumber, CardClientName, CardClientTag
 						);
 			}
 
 		}
 
 		public event DeliverySelectedEventHandler DeliverySelectedEvent;
-		protected void raise_DeliverySelectedEvent( EZPump value0, int value1, int value2, short value3, int value4,
-										string value5, string value6, short value7, double value8, double value9,
-										double value10, short value11, short value12, int value13, int value14, 
-										int value15, DateTime value16, int value17                                   )
+		protected void raise_DeliverySelectedEvent( EZPump Sender, int DeliveryID, int HoseID, short HoseNumber, int GradeID,
+										string GradeName, string ShortGradeName, short PriceLevel, double Price, double Volume,
+										double Value, short DeliveryState, short DeliveryType, int LockedBy, int ReservedBy, 
+										int Age, DateTime CompletedDT, int AttendantID                                   )
 		{
 			DeliverySelectedEventHandler handler = DeliverySelectedEvent;
 			if(handler != null)
 			{
-				handler(	value0, value1, value2, value3, value4, value5, value6, value7, value8, value9,
-							value10, value11, value12, value13, value14, value15, value16, value17
+				handler(	Sender, DeliveryID, HoseID, HoseNumber, GradeID, GradeName, ShortGradeName, PriceLevel, Price, Volume,
+							Value, DeliveryState, DeliveryType, LockedBy, ReservedBy, Age, CompletedDT, AttendantID
 						);
 			}
 		}

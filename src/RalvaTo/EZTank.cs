@@ -67,156 +67,156 @@ namespace RalvaTo
 		/// <summary>
 		/// Raise an event with the given properties 
 		/// </summary>
-		/// <param name="value0">Sending tank</param>
-		/// <param name="value1">Gauge volume</param>
-		/// <param name="value2">Temperature compensated volume</param>
-		/// <param name="value3">Ullage</param>
-		/// <param name="value4">Temperature</param>
-		/// <param name="value5">Liquid Level</param>
-		/// <param name="value6">Water volume</param>
-		/// <param name="value7">Water level</param>
-		protected void raise_StatusEvent(EZTank value0,
-			double value1,
-			double value2,
-			double value3,
-			double value4,
-  			double value5,
-  			double value6,
-  			double value7)
+		/// <param name="sender">Sending tank</param>
+		/// <param name="GaugeVolume">Gauge volume</param>
+		/// <param name="GaugeTCVolume">Temperature compensated volume</param>
+		/// <param name="GaugeUllage">Ullage</param>
+		/// <param name="GaugeTemperature">Temperature</param>
+		/// <param name="GaugeLevel">Liquid Level</param>
+		/// <param name="GaugeWaterVolume">Water volume</param>
+		/// <param name="GaugeWaterLevel">Water level</param>
+		protected void raise_StatusEvent(EZTank sender,
+			double GaugeVolume,
+			double GaugeTCVolume,
+			double GaugeUllage,
+			double GaugeTemperature,
+  			double GaugeLevel,
+  			double GaugeWaterVolume,
+  			double GaugeWaterLevel)
 		{
 			
 			// When there are no subscribers, nothing is raised.
 			if (this.StatusEvent != null) 
-				this.StatusEvent  (value0,
-									value1,
-									value2,
-									value3,
-									value4,
-					 				value5,
-					 				value6,
-					 				value7);
+				this.StatusEvent  (sender,
+									GaugeVolume,
+									GaugeTCVolume,
+									GaugeUllage,
+									GaugeTemperature,
+					 				GaugeLevel,
+					 				GaugeWaterVolume,
+					 				GaugeWaterLevel);
 		}
 		/// <summary>
 		/// Raise an event with the given properties and additional EZTank info
 		/// </summary>
-		/// <param name="value0">Sending tank</param>
-		/// <param name="value1">Gauge volume</param>
-		/// <param name="value2">Temperature compensated volume</param>
-		/// <param name="value3">Ullage</param>
-		/// <param name="value4">Temperature</param>
-		/// <param name="value5">Liquid Level</param>
-		/// <param name="value6">Water volume</param>
-		/// <param name="value7">Water level</param>
-		/// <param name="value8">Tank Number</param>
-		/// <param name="value9">Tank Name</param>
-		/// <param name="value10">Grade used in tank located in tank structure</param>
-		/// <param name="value11">Grade Name</param>
-		/// <param name="value12">Tank Type (1 = UG, 2 = AG)</param>
-		/// <param name="value13">Tank Capacity</param>
-		/// <param name="value14">Tank Diameter</param>
-		/// <param name="value15">Tank GaugeID</param>
-		/// <param name="value16">Tank ProbeNo</param>
-		protected void raise_StatusEventEx(EZTank value0,
-			double value1,
-			double value2,
-			double value3,
-			double value4,
-			double value5,
-			double value6,
-			double value7,
-			int value8,
-			string value9,
-			int value10,
-			string value11,
-			short value12,
-			double value13,
-			double value14,
-			int value15,
-			short value16)
+		/// <param name="Sender">Sending tank</param>
+		/// <param name="GaugeVolume">Gauge volume</param>
+		/// <param name="GaugeTCVolume">Temperature compensated volume</param>
+		/// <param name="GaugeUllage">Ullage</param>
+		/// <param name="GaugeTemperature">Temperature</param>
+		/// <param name="GaugeLevel">Liquid Level</param>
+		/// <param name="GaugeWaterVolume">Water volume</param>
+		/// <param name="GaugeWaterLevel">Water level</param>
+		/// <param name="TankNumber">Tank Number</param>
+		/// <param name="TankName">Tank Name</param>
+		/// <param name="GradeID">Grade used in tank located in tank structure</param>
+		/// <param name="GradeName">Grade Name</param>
+		/// <param name="Type">Tank Type (1 = UG, 2 = AG)</param>
+		/// <param name="Capacity">Tank Capacity</param>
+		/// <param name="Diameter">Tank Diameter</param>
+		/// <param name="GaugeID">Tank GaugeID</param>
+		/// <param name="ProbeNo">Tank ProbeNo</param>
+		protected void raise_StatusEventEx(EZTank Sender,
+			double GaugeVolume,
+			double GaugeTCVolume,
+			double GaugeUllage,
+			double GaugeTemperature,
+			double GaugeLevel,
+			double GaugeWaterVolume,
+			double GaugeWaterLevel,
+			int TankNumber,
+			string TankName,
+			int GradeID,
+			string GradeName,
+			short Type,
+			double Capacity,
+			double Diameter,
+			int GaugeID,
+			short ProbeNo)
 		{
 			
 			if (this.StatusEventEx != null) 
-				this.StatusEventEx (value0,
-									value1,
-									value2,
-									value3,
-									value4,
-									value5,
-									value6,
-									value7,
-									value8,
-									value9,
-									value10,
-									value11,
-									value12,
-									value13,
-									value14,
-									value15,
-									value16);
+				this.StatusEventEx (Sender,
+									GaugeVolume,
+									GaugeTCVolume,
+									GaugeUllage,
+									GaugeTemperature,
+									GaugeLevel,
+									GaugeWaterVolume,
+									GaugeWaterLevel,
+									TankNumber,
+									TankName,
+									GradeID,
+									GradeName,
+									Type,
+									Capacity,
+									Diameter,
+									GaugeID,
+									ProbeNo);
 		}
 		/// <summary>
 		/// Raise an event with the given properties and additional EZTank info
 		/// </summary>
-		/// <param name="value0">Sending tank</param>
-		/// <param name="value1">Gauge volume</param>
-		/// <param name="value2">Temperature compensated volume</param>
-		/// <param name="value3">Ullage</param>
-		/// <param name="value4">Temperature</param>
-		/// <param name="value5">Liquid Level</param>
-		/// <param name="value6">Water volume</param>
-		/// <param name="value7">Water level</param>
-		/// <param name="value8">Tank Number</param>
-		/// <param name="value9">Tank Name</param>
-		/// <param name="value10">Grade used in tank located in tank structure</param>
-		/// <param name="value11">Grade Name</param>
-		/// <param name="value12">Tank Type (1 = UG, 2 = AG)</param>
-		/// <param name="value13">Tank Capacity</param>
-		/// <param name="value14">Tank Diameter</param>
-		/// <param name="value15">Tank GaugeID</param>
-		/// <param name="value16">Tank ProbeNo</param>
-		/// <param name="value17">Tank Status</param>
-		/// <param name="value18">Alarms Mask</param>
-		protected void raise_StatusEventEx2(EZTank value0,
-			double value1,
-			double value2,
-			double value3,
-			double value4,
-			double value5,
-			double value6,
-			double value7,
-			int value8,
-			string value9,
-			int value10,
-			string value11,
-			short value12,
-			double value13,
-			double value14,
-			int value15,
-			short value16,
-			short value17,
-			int value18)
+		/// <param name="Sender">Sending tank</param>
+		/// <param name="GaugeVolume">Gauge volume</param>
+		/// <param name="GaugeTCVolume">Temperature compensated volume</param>
+		/// <param name="GaugeUllage">Ullage</param>
+		/// <param name="GaugeTemperature">Temperature</param>
+		/// <param name="GaugeLevel">Liquid Level</param>
+		/// <param name="GaugeWaterVolume">Water volume</param>
+		/// <param name="GaugeWaterLevel">Water level</param>
+		/// <param name="TankNumber">Tank Number</param>
+		/// <param name="TankName">Tank Name</param>
+		/// <param name="GradeID">Grade used in tank located in tank structure</param>
+		/// <param name="GradeName">Grade Name</param>
+		/// <param name="Type">Tank Type (1 = UG, 2 = AG)</param>
+		/// <param name="Capacity">Tank Capacity</param>
+		/// <param name="Diameter">Tank Diameter</param>
+		/// <param name="GaugeID">Tank GaugeID</param>
+		/// <param name="ProbeNo">Tank ProbeNo</param>
+		/// <param name="State">Tank Status</param>
+		/// <param name="AlarmsMask">Alarms Mask</param>
+		protected void raise_StatusEventEx2(EZTank Sender,
+			double GaugeVolume,
+			double GaugeTCVolume,
+			double GaugeUllage,
+			double GaugeTemperature,
+			double GaugeLevel,
+			double GaugeWaterVolume,
+			double GaugeWaterLevel,
+			int TankNumber,
+			string TankName,
+			int GradeID,
+			string GradeName,
+			short Type,
+			double Capacity,
+			double Diameter,
+			int GaugeID,
+			short ProbeNo,
+			short State,
+			int AlarmsMask)
 		{
 			
 			if (this.StatusEventEx2 != null) 
-				this.StatusEventEx2 (value0,
-									value1,
-									value2,
-									value3,
-									value4,
-									value5,
-									value6,
-									value7,
-									value8,
-									value9,
-									value10,
-									value11,
-									value12,
-									value13,
-									value14,
-									value15,
-									value16,
-									value17,
-									value18);
+				this.StatusEventEx2 (Sender,
+									GaugeVolume,
+									GaugeTCVolume,
+									GaugeUllage,
+									GaugeTemperature,
+									GaugeLevel,
+									GaugeWaterVolume,
+									GaugeWaterLevel,
+									TankNumber,
+									TankName,
+									GradeID,
+									GradeName,
+									Type,
+									Capacity,
+									Diameter,
+									GaugeID,
+									ProbeNo,
+									State,
+									AlarmsMask);
 		}
 
 		//
