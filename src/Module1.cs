@@ -1547,7 +1547,7 @@ internal class Module1
 	/// A BSTR copy of s for a native char* parameter; the caller frees it with SysFreeString. A
 	/// null string gives a null BSTR.
 	/// </summary>
-	internal unsafe static char* fo(string s)
+	internal unsafe static char* ToBSTR(string s)
 	{
 		if (s == null)
 			return null;

@@ -140,11 +140,11 @@ namespace RalvaTo
             // ports and timeout are reused; otherwise the plain ClientLogon form is used.
             if (_serverName != null)
             {
-                char* pServerName = Module1.fo(_serverName);
+                char* pServerName = Module1.ToBSTR(_serverName);
                 IntPtr handle = Handle;
                 res = Module1.ClientLogonEx(_clientID, _clientType, pServerName, (ushort)_callsPort,
                                 (ushort)_eventsPort, _callTimeout, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
-                // Each string obtained from fo is released with SysFreeString once the native call
+                // Each string obtained from ToBSTR is released with SysFreeString once the native call
                 // has returned. The same pairing is kept in every wrapper below.
                 Module1.SysFreeString(pServerName);
             }
@@ -607,7 +607,7 @@ namespace RalvaTo
         /// </summary>
         unsafe public int IsValidMACLicense([In, MarshalAs(UnmanagedType.BStr)] string LicenseKey)
         {
-            char* pLic = Module1.fo(LicenseKey);
+            char* pLic = Module1.ToBSTR(LicenseKey);
             int res = Module1.IsValidMACLicense(pLic);
             Module1.SysFreeString(pLic);
             return res;
@@ -718,7 +718,7 @@ namespace RalvaTo
         [In, MarshalAs(UnmanagedType.I2)] short EventsPortNo,
         [In, MarshalAs(UnmanagedType.I4)] int CallTimeout)
         {
-            char* pServerName = Module1.fo(ServerName);
+            char* pServerName = Module1.ToBSTR(ServerName);
             IntPtr handle = Handle;
             int res = Module1.ClientLogonEx(ClientID, ClientType, pServerName, (ushort)CallPortNo,
                     (ushort)EventsPortNo, CallTimeout, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
@@ -775,7 +775,7 @@ namespace RalvaTo
         [In, MarshalAs(UnmanagedType.I2)] short PreauthAllowed
             )
         {
-            char* pName = Module1.fo(Name);
+            char* pName = Module1.ToBSTR(Name);
             // Wrappers that go through CheckResult can start the disconnect handling as a side
             // effect. Their return value is still the raw native code.
             int res = CheckResult(Module1.SetPumpProperties(ID, Number, pName, PhysicalNumber, Side, Address, PriceLevel1,
@@ -848,7 +848,7 @@ namespace RalvaTo
         unsafe public int PaymentReserve([In, MarshalAs(UnmanagedType.I4)] int ID, [In, MarshalAs(UnmanagedType.I4)] int TermID,
             [In, MarshalAs(UnmanagedType.BStr)] string TermHash)
         {
-            char* pTermHash = Module1.fo(TermHash);
+            char* pTermHash = Module1.ToBSTR(TermHash);
             int res = CheckResult(Module1.PaymentReserve(ID, TermID, pTermHash));
             Module1.SysFreeString(pTermHash);
             return res;
@@ -857,7 +857,7 @@ namespace RalvaTo
         unsafe public int PaymentCancel([In, MarshalAs(UnmanagedType.I4)] int ID, [In, MarshalAs(UnmanagedType.I4)] int TermID,
             [In, MarshalAs(UnmanagedType.BStr)] string TermHash)
         {
-            char* pTermHash = Module1.fo(TermHash);
+            char* pTermHash = Module1.ToBSTR(TermHash);
             int res = CheckResult(Module1.PaymentCancel(ID, TermID, pTermHash));
             Module1.SysFreeString(pTermHash);
             return res;
@@ -876,11 +876,11 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.BStr)] string ExtTransactionID, [In, MarshalAs(UnmanagedType.BStr)] string DriverID, [In, MarshalAs(UnmanagedType.BStr)] string AuthorisationID
             )
         {
-            char* pTermHash = Module1.fo(TermHash);
-            char* pExtTransactionID = Module1.fo(ExtTransactionID);
-            char* pPlate = Module1.fo(Plate);
-            char* pDriverID = Module1.fo(DriverID);
-            char* pAuthorisationID = Module1.fo(AuthorisationID);
+            char* pTermHash = Module1.ToBSTR(TermHash);
+            char* pExtTransactionID = Module1.ToBSTR(ExtTransactionID);
+            char* pPlate = Module1.ToBSTR(Plate);
+            char* pDriverID = Module1.ToBSTR(DriverID);
+            char* pAuthorisationID = Module1.ToBSTR(AuthorisationID);
             int res = CheckResult(Module1.PaymentAuthorise(ID, TermID, pTermHash, AttendantID,
                         AttendantTag, CardClientID, CardClientTag, AuthType,
                         ExtTag, GradeType, PriceType, PriceLevel,
@@ -1158,10 +1158,10 @@ namespace RalvaTo
                     [In, MarshalAs(UnmanagedType.BStr)] string ExtTransactionID, [In, MarshalAs(UnmanagedType.BStr)] string DriverID,
                     [In, MarshalAs(UnmanagedType.BStr)] string AuthID, [In, MarshalAs(UnmanagedType.I2)] short AuthType)
         {
-            char* pPlate = Module1.fo(Plate);
-            char* pExtTransactionID = Module1.fo(ExtTransactionID);
-            char* pDriverID = Module1.fo(DriverID);
-            char* pAuthID = Module1.fo(AuthID);
+            char* pPlate = Module1.ToBSTR(Plate);
+            char* pExtTransactionID = Module1.ToBSTR(ExtTransactionID);
+            char* pDriverID = Module1.ToBSTR(DriverID);
+            char* pAuthID = Module1.ToBSTR(AuthID);
             int res = CheckResult(Module1.SetDeliveryExt(ID, pPlate, Odometer, Odometer2,
                         pExtTransactionID, pDriverID, pAuthID, AuthType));
             Module1.SysFreeString(pPlate);
@@ -1179,9 +1179,9 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.BStr)] string Code
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pShortName = Module1.fo(ShortName);
-            char* pCode = Module1.fo(Code);
+            char* pName = Module1.ToBSTR(Name);
+            char* pShortName = Module1.ToBSTR(ShortName);
+            char* pCode = Module1.ToBSTR(Code);
             int res = CheckResult(Module1.SetGradeProperties(ID, Number, pName, pShortName, pCode));
             Module1.SysFreeString(pName);
             Module1.SysFreeString(pShortName);
@@ -1198,9 +1198,9 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I2)] short Type
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pShortName = Module1.fo(ShortName);
-            char* pCode = Module1.fo(Code);
+            char* pName = Module1.ToBSTR(Name);
+            char* pShortName = Module1.ToBSTR(ShortName);
+            char* pCode = Module1.ToBSTR(Code);
             int res = CheckResult(Module1.SetGradePropertiesEx(ID, Number, pName, pShortName, pCode, Type));
             Module1.SysFreeString(pName);
             Module1.SysFreeString(pShortName);
@@ -1239,7 +1239,7 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I2)] short ProbeNo
             )
         {
-            char* pName = Module1.fo(Name);
+            char* pName = Module1.ToBSTR(Name);
             int res = CheckResult(Module1.SetTankProperties(ID, Number, pName, GradeID, Type, Capacity, Diameter, TheoVolume, GaugeVolume, GaugeTCVolume,
                 GaugeUllage, GaugeTemperature, GaugeLevel, GaugeWaterVolume, GaugeWaterLevel, GaugeID, ProbeNo));
             Module1.SysFreeString(pName);
@@ -1267,7 +1267,7 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I4)] int GaugeAlarmsMask
             )
         {
-            char* pName = Module1.fo(Name);
+            char* pName = Module1.ToBSTR(Name);
             int res = CheckResult(Module1.SetTankPropertiesEx(ID, Number, pName, GradeID, Type, Capacity, Diameter, TheoVolume, GaugeVolume, GaugeTCVolume,
                         GaugeUllage, GaugeTemperature, GaugeLevel, GaugeWaterVolume, GaugeWaterLevel, GaugeID, ProbeNo, GaugeAlarmsMask));
             Module1.SysFreeString(pName);
@@ -1278,9 +1278,9 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.BStr)] string Terminal, [In, MarshalAs(UnmanagedType.BStr)] string DocumentType, [In, MarshalAs(UnmanagedType.Struct)] DateTime DocumentDT,
             [In, MarshalAs(UnmanagedType.BStr)] string DocumentFolio, [In, MarshalAs(UnmanagedType.R8)] double PEMEXVolume)
         {
-            char* pTerminal = Module1.fo(Terminal);
-            char* pDocumentType = Module1.fo(DocumentType);
-            char* pDocumentFolio = Module1.fo(DocumentFolio);
+            char* pTerminal = Module1.ToBSTR(Terminal);
+            char* pDocumentType = Module1.ToBSTR(DocumentType);
+            char* pDocumentFolio = Module1.ToBSTR(DocumentFolio);
             int res = CheckResult(Module1.TankDrop(ID, Volume, Module1.ToOADate(DropDT),
                     pTerminal, pDocumentType, Module1.ToOADate(DocumentDT), pDocumentFolio, PEMEXVolume));
             Module1.SysFreeString(pTerminal);
@@ -1303,8 +1303,8 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.BStr)] string SerialNo
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pSerialNo = Module1.fo(SerialNo);
+            char* pName = Module1.ToBSTR(Name);
+            char* pSerialNo = Module1.ToBSTR(SerialNo);
             int res = CheckResult(Module1.SetPortProperties(ID, Number, pName, ProtocolID, DeviceType,
                         pSerialNo));
             Module1.SysFreeString(pName);
@@ -1355,9 +1355,9 @@ namespace RalvaTo
         {
             // Strings are freed in a different order than they were created. Order does not
             // matter, as long as each pointer is freed exactly once.
-            char* pValue = Module1.fo(Value);
-            char* pSection = Module1.fo(Section);
-            char* pKey = Module1.fo(Key);
+            char* pValue = Module1.ToBSTR(Value);
+            char* pSection = Module1.ToBSTR(Section);
+            char* pKey = Module1.ToBSTR(Key);
             int res = CheckResult(Module1.SetIniValue(pSection, pKey, pValue));
             Module1.SysFreeString(pValue);
             Module1.SysFreeString(pSection);
@@ -1372,10 +1372,10 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.BStr)] string Value
             )
         {
-            char* pValue = Module1.fo(Value);
-            char* pFileName = Module1.fo(FileName);
-            char* pSection = Module1.fo(Section);
-            char* pKey = Module1.fo(Key);
+            char* pValue = Module1.ToBSTR(Value);
+            char* pFileName = Module1.ToBSTR(FileName);
+            char* pSection = Module1.ToBSTR(Section);
+            char* pKey = Module1.ToBSTR(Key);
             int res = CheckResult(Module1.SetIniValueEx(pFileName, pSection, pKey, pValue));
             Module1.SysFreeString(pFileName);
             Module1.SysFreeString(pValue);
@@ -1496,7 +1496,7 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.BStr)] string pEventStr
             )
         {
-            char* pEvtStr = Module1.fo(pEventStr);
+            char* pEvtStr = Module1.ToBSTR(pEventStr);
             int res = Module1.FireClientEvent(EventID, pEvtStr);
             Module1.SysFreeString(pEvtStr);
             return res;
@@ -1518,7 +1518,7 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.Struct)] DateTime TimeStamp
             )
         {
-            char* pName = Module1.fo(Name);
+            char* pName = Module1.ToBSTR(Name);
             int res = CheckResult(Module1.SetCardReadProperties(ID, Number, pName, PumpID, Type,
                         ParentID, Tag, Module1.ToOADate(TimeStamp)));
             Module1.SysFreeString(pName);
@@ -1534,8 +1534,8 @@ namespace RalvaTo
                      [In, MarshalAs(UnmanagedType.I4)] int Number, [In, MarshalAs(UnmanagedType.BStr)] string Name,
                      [In, MarshalAs(UnmanagedType.BStr)] string Tag, [In, MarshalAs(UnmanagedType.I2)] short Enabled)
         {
-            char* pName = Module1.fo(Name);
-            char* pTag = Module1.fo(Tag);
+            char* pName = Module1.ToBSTR(Name);
+            char* pTag = Module1.ToBSTR(Tag);
             int res = CheckResult(Module1.SetCardClientProperties(ID, Number, pName, pTag, Enabled));
             Module1.SysFreeString(pName);
             Module1.SysFreeString(pTag);
@@ -1552,9 +1552,9 @@ namespace RalvaTo
                 [In, MarshalAs(UnmanagedType.BStr)] string Plate
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pTag = Module1.fo(Tag);
-            char* pPlate = Module1.fo(Plate);
+            char* pName = Module1.ToBSTR(Name);
+            char* pTag = Module1.ToBSTR(Tag);
+            char* pPlate = Module1.ToBSTR(Plate);
             int res = CheckResult(Module1.SetCardClientPropertiesEx(ID, Number, pName, pTag, Enabled, PriceLevel, pPlate));
             Module1.SysFreeString(pName);
             Module1.SysFreeString(pTag);
@@ -1579,9 +1579,9 @@ namespace RalvaTo
                 [In, MarshalAs(UnmanagedType.I4)] int ParentID
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pTag = Module1.fo(Tag);
-            char* pPlate = Module1.fo(Plate);
+            char* pName = Module1.ToBSTR(Name);
+            char* pTag = Module1.ToBSTR(Tag);
+            char* pPlate = Module1.ToBSTR(Plate);
             int res = CheckResult(Module1.SetCardClientPropertiesEx2(ID, Number, pName, pTag, Enabled,
                         PriceLevel, pPlate, GradeType, CardType, LimitType, Limit, EntryType,
                         Module1.ToOADate(ExpirationDate), ParentID));
@@ -1610,12 +1610,12 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.Struct)] DateTime ExpirationDate,
             [In, MarshalAs(UnmanagedType.I4)] int ParentID )
         {
-            char* pName = Module1.fo(Name);
-            char* pTag = Module1.fo(Tag);
-            char* pPlate = Module1.fo(Plate);
-            char* pIDNumber = Module1.fo(IDNumber);
-            char* pShortName = Module1.fo(ShortName);
-            char* pPassword = Module1.fo(Password);
+            char* pName = Module1.ToBSTR(Name);
+            char* pTag = Module1.ToBSTR(Tag);
+            char* pPlate = Module1.ToBSTR(Plate);
+            char* pIDNumber = Module1.ToBSTR(IDNumber);
+            char* pShortName = Module1.ToBSTR(ShortName);
+            char* pPassword = Module1.ToBSTR(Password);
             int res = CheckResult(Module1.SetCardClientPropertiesEx3(ID, Number, pName, pTag, Enabled,
                         PriceLevel, pPlate, pIDNumber, pShortName, pPassword, GradeType,
                         CardType, LimitType, Limit, EntryType,
@@ -1639,10 +1639,10 @@ namespace RalvaTo
                      [In, MarshalAs(UnmanagedType.BStr)] string ShortName, [In, MarshalAs(UnmanagedType.BStr)] string Password,
                      [In, MarshalAs(UnmanagedType.BStr)] string Tag)
         {
-            char* pName = Module1.fo(Name);
-            char* pShortName = Module1.fo(ShortName);
-            char* pPassword = Module1.fo(Password);
-            char* pTag = Module1.fo(Tag);
+            char* pName = Module1.ToBSTR(Name);
+            char* pShortName = Module1.ToBSTR(ShortName);
+            char* pPassword = Module1.ToBSTR(Password);
+            char* pTag = Module1.ToBSTR(Tag);
             int res = CheckResult(Module1.SetAttendantProperties(ID, Number, pName, pShortName, pPassword, pTag));
             Module1.SysFreeString(pName);
             Module1.SysFreeString(pShortName);
@@ -1659,10 +1659,10 @@ namespace RalvaTo
                      [In, MarshalAs(UnmanagedType.I2)] short ShiftBEnd, [In, MarshalAs(UnmanagedType.I2)] short Type
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pShortName = Module1.fo(ShortName);
-            char* pPassword = Module1.fo(Password);
-            char* pTag = Module1.fo(Tag);
+            char* pName = Module1.ToBSTR(Name);
+            char* pShortName = Module1.ToBSTR(ShortName);
+            char* pPassword = Module1.ToBSTR(Password);
+            char* pTag = Module1.ToBSTR(Tag);
             int res = CheckResult(Module1.SetAttendantPropertiesEx(ID, Number, pName, pShortName, pPassword, pTag,
                         ShiftAStart, ShiftAEnd, ShiftBStart, ShiftBEnd, Type));
             Module1.SysFreeString(pName);
@@ -1686,11 +1686,11 @@ namespace RalvaTo
                 [In, MarshalAs(UnmanagedType.I2)] short ShiftBEnd,
                 [In, MarshalAs(UnmanagedType.I2)] short Type )
         {
-            char* pName = Module1.fo(Name);
-            char* pShortName = Module1.fo(ShortName);
-            char* pPassword = Module1.fo(Password);
-            char* pTag = Module1.fo(Tag);
-            char* pIDNumber = Module1.fo(IDNumber);
+            char* pName = Module1.ToBSTR(Name);
+            char* pShortName = Module1.ToBSTR(ShortName);
+            char* pPassword = Module1.ToBSTR(Password);
+            char* pTag = Module1.ToBSTR(Tag);
+            char* pIDNumber = Module1.ToBSTR(IDNumber);
             int res = CheckResult(Module1.SetAttendantPropertiesEx2(ID, Number, pName, pShortName, pPassword, pTag,
                         pIDNumber, ShiftAStart, ShiftAEnd, ShiftBStart, ShiftBEnd, Type));
             Module1.SysFreeString(pName);
@@ -1730,9 +1730,9 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I4)] int PortID
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pSerialNumber = Module1.fo(SerialNumber);
-            char* pNodeIdentifier = Module1.fo(NodeIdentifier);
+            char* pName = Module1.ToBSTR(Name);
+            char* pSerialNumber = Module1.ToBSTR(SerialNumber);
+            char* pNodeIdentifier = Module1.ToBSTR(NodeIdentifier);
             int res = CheckResult(Module1.SetZigBeeProperties(ID, Number, pName, DeviceType,
                         pSerialNumber, pNodeIdentifier, PortID));
             Module1.SysFreeString(pName);
@@ -1771,7 +1771,7 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I2)] short HasPreset
             )
         {
-            char* pName = Module1.fo(Name);
+            char* pName = Module1.ToBSTR(Name);
             int res = CheckResult(Module1.SetPumpPropertiesEx(ID, Number, pName, PhysicalNumber,
                         Side, Address, PriceLevel1, PriceLevel2, PriceDspFormat, VolumeDspFormat,
                             ValueDspFormat, Type, PortID, AttendantID, AuthMode, StackMode, PrepayAllowed, PreauthAllowed,
@@ -1839,8 +1839,8 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.R8)] double Temperature
             )
         {
-            char* pDeviceName = Module1.fo(DeviceName);
-            char* pEventDesc = Module1.fo(EventDesc);
+            char* pDeviceName = Module1.ToBSTR(DeviceName);
+            char* pEventDesc = Module1.ToBSTR(EventDesc);
             int res =  CheckResult(Module1.SetLogEventProperties(ID, DeviceType, DeviceID, 
                     DeviceNumber, pDeviceName, EventLevel, EventType, pEventDesc, 
                     Module1.ToOADate(GeneratedDT),
@@ -1877,7 +1877,7 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I2)] short pSensorNo
             )
         {
-            char* pName = Module1.fo(Name);
+            char* pName = Module1.ToBSTR(Name);
             int res = CheckResult(Module1.SetSensorProperties(ID, Number, pName, PortID, Type, Address, pSensorNo));
             Module1.SysFreeString(pName);
             return res;
@@ -1901,10 +1901,10 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I4)] int ProductGroup
             )
         {
-            char* pName = Module1.fo(Name);
-            char* pTag = Module1.fo(Tag);
-            char* pShortName = Module1.fo(ShortName);
-            char* pBarcode = Module1.fo(Barcode);
+            char* pName = Module1.ToBSTR(Name);
+            char* pTag = Module1.ToBSTR(Tag);
+            char* pShortName = Module1.ToBSTR(ShortName);
+            char* pBarcode = Module1.ToBSTR(Barcode);
             int res = CheckResult(Module1.SetProductProperties(ID, Number, pName, pTag, Enabled,
                         pShortName, pBarcode, Price1, Price2, ProductGroup));
             Module1.SysFreeString(pName);
@@ -1941,10 +1941,10 @@ namespace RalvaTo
             [In, MarshalAs(UnmanagedType.I2)] short AuthType
             )
         {
-            char* pPlate = Module1.fo(Plate);
-            char* pDriverID = Module1.fo(DriverID);
-            char* pExtTransactionID = Module1.fo(ExtTransactionID);
-            char* pAuthID = Module1.fo(AuthID);
+            char* pPlate = Module1.ToBSTR(Plate);
+            char* pDriverID = Module1.ToBSTR(DriverID);
+            char* pExtTransactionID = Module1.ToBSTR(ExtTransactionID);
+            char* pAuthID = Module1.ToBSTR(AuthID);
             int res = CheckResult(Module1.SetSaleItemProperties(ID, ProductID, PumpID, AttendantID, CardClientID, PriceLevel, 
                 Price, Quantity, Module1.ToOADate(AddedDT), Module1.ToOADate(ClearedDT), LockedBy, ClearedBy, LoggedDB, LoggedVolumetric,
                 pPlate, pDriverID, pExtTransactionID, pAuthID, AuthType));
