@@ -29,7 +29,7 @@ namespace RalvaTo
         private short _callsPort;
         private short _eventsPort;
         private int _callTimeout;
-        private System.Windows.Forms.Timer _nTimer;
+        private System.Windows.Forms.Timer _reLogonTimer;
         private System.Windows.Forms.Timer _eventTimer;
         private int _clientEventType;
         #endregion Fields
@@ -97,8 +97,8 @@ namespace RalvaTo
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             // The reconnect timer is created here rather than in the constructor body, which sets
             // it to null before calling this method.
-            _nTimer = new System.Windows.Forms.Timer();
-            _nTimer.Tick += new EventHandler(OnTimer);
+            _reLogonTimer = new System.Windows.Forms.Timer();
+            _reLogonTimer.Tick += new EventHandler(OnTimer);
             _eventTimer = new System.Windows.Forms.Timer();
             _eventTimer.Tick += new EventHandler(OnEventTimer);
             // The control's size is taken from the embedded bitmap, so the bitmap must load before
@@ -106,8 +106,7 @@ namespace RalvaTo
             _logoBMP = new Bitmap(typeof(EZClient), "EZClientLG.bmp");
             this._EZPumpsList = new ArrayList();
             this._EZTanksList = new ArrayList();
-            Size size = _logoBMP.Size;
-            Size = size;
+            Size = _logoBMP.Size;
             // Marker meaning the host has not chosen its own client event mask yet. OnTimer
             // resends the mask after a reconnect only when this value has been replaced.
             this._clientEventType = 3143;
@@ -117,21 +116,21 @@ namespace RalvaTo
         /// connection test result through CheckResult, so a dropped link is noticed even when no
         /// window message arrives.
         /// </summary>
-        private void OnEventTimer(Object me, System.EventArgs e)
+        private void OnEventTimer(Object sender, System.EventArgs e)
         {
             CheckEvents();
             CheckResult(Module1.TestConnection());
         }
 
         /// <summary>
-        /// Reconnect attempt, run once per tick of _nTimer after a connection loss. It repeats
+        /// Reconnect attempt, run once per tick of _reLogonTimer after a connection loss. It repeats
         /// until a logon succeeds or the host logs off.
         /// </summary>
-        private unsafe void OnTimer(Object me, System.EventArgs e)
+        private unsafe void OnTimer(Object sender, System.EventArgs e)
         {
             // Stopped first so a slow native logon cannot be entered again by the next tick. The
             // timer is restarted only on the failure path below.
-            _nTimer.Stop();
+            _reLogonTimer.Stop();
             // _clientID is -1 only before the first successful logon or after ClientLogoff, so an
             // explicit logoff ends the retry loop here.
             if (_clientID == -1) return;
@@ -141,17 +140,15 @@ namespace RalvaTo
             if (_serverName != null)
             {
                 char* pServerName = Module1.ToBSTR(_serverName);
-                IntPtr handle = Handle;
                 res = Module1.ClientLogonEx(_clientID, _clientType, pServerName, (ushort)_callsPort,
-                                (ushort)_eventsPort, _callTimeout, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
+                                (ushort)_eventsPort, _callTimeout, (void*)(-1), (HWND__*)Handle.ToPointer(), WM_USER);
                 // Each string obtained from ToBSTR is released with SysFreeString once the native call
                 // has returned. The same pairing is kept in every wrapper below.
                 Module1.SysFreeString(pServerName);
             }
             else
             {
-                IntPtr handle = Handle;
-                res = Module1.ClientLogon(_clientID, _clientType, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
+                res = Module1.ClientLogon(_clientID, _clientType, (void*)(-1), (HWND__*)Handle.ToPointer(), WM_USER);
             }
             // On success, event polling resumes and the host is told of the reconnection before
             // the custom client mask is restored.
@@ -172,8 +169,8 @@ namespace RalvaTo
             {
                 // Failed logon: try again after _reLogonTimeout, which is 10000 ms, i.e. every 10
                 // seconds.
-                _nTimer.Interval = _reLogonTimeout;
-                _nTimer.Start();
+                _reLogonTimer.Interval = _reLogonTimeout;
+                _reLogonTimer.Start();
             }
         }
 
@@ -184,7 +181,7 @@ namespace RalvaTo
         /// </summary>
         private int CheckResult(int res)
         {
-            if ((res == -23)
+            if ((res == (int)eServerCodes.er_ERR_NET_NOT_CONNECTED)
                 || (res == -14)
                 || (res == 8))
             {
@@ -213,8 +210,8 @@ namespace RalvaTo
                 // Polling stops while disconnected, and the reconnect timer takes over until
                 // OnTimer succeeds.
                 _eventTimer.Stop();
-                _nTimer.Interval = _reLogonTimeout;
-                _nTimer.Start();
+                _reLogonTimer.Interval = _reLogonTimeout;
+                _reLogonTimer.Start();
             }
             // The caller receives the original code even after recovery has started, so it can
             // still report the failure.
@@ -246,10 +243,8 @@ namespace RalvaTo
         {
             if (!Visible)
                 return;
-            Size size = _logoBMP.Size;
-            ClientSize = size;
-            Point destination = new Point(0, 0);
-            e.Graphics.DrawImage(_logoBMP, destination);
+            ClientSize = _logoBMP.Size;
+            e.Graphics.DrawImage(_logoBMP, new Point(0, 0));
         }
 
         /// <summary>
@@ -584,19 +579,19 @@ namespace RalvaTo
             _callsPort = 5123;
             _eventsPort = 5124;
             _callTimeout = 10000;
-            _nTimer = null;
+            _reLogonTimer = null;
 
             // If InitializeControl throws, the finally block disposes the half-built control
             // before the exception propagates. The flag is set only when initialisation completes.
-            bool flag = false;
+            bool initialised = false;
             try
             {
                 InitializeControl();
-                flag = true;
+                initialised = true;
             }
             finally
             {
-                if (!flag)
+                if (!initialised)
                     base.Dispose(true);
             }
         }
@@ -692,10 +687,9 @@ namespace RalvaTo
         /// </summary>
         unsafe public int ClientLogon([In, MarshalAs(UnmanagedType.I4)] int ClientID, [In, MarshalAs(UnmanagedType.I2)] short ClientType)
         {
-            IntPtr handle = Handle;
             // The -1 argument and the window handle are passed in the same form as in OnTimer. The
             // handle is where WM_USER notifications are posted.
-            int res = Module1.ClientLogon(ClientID, ClientType, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
+            int res = Module1.ClientLogon(ClientID, ClientType, (void*)(-1), (HWND__*)Handle.ToPointer(), WM_USER);
             if (res == 0)
             {
                 _clientID = ClientID;
@@ -719,9 +713,8 @@ namespace RalvaTo
         [In, MarshalAs(UnmanagedType.I4)] int CallTimeout)
         {
             char* pServerName = Module1.ToBSTR(ServerName);
-            IntPtr handle = Handle;
             int res = Module1.ClientLogonEx(ClientID, ClientType, pServerName, (ushort)CallPortNo,
-                    (ushort)EventsPortNo, CallTimeout, (void*)(-1), (HWND__*)handle.ToPointer(), WM_USER);
+                    (ushort)EventsPortNo, CallTimeout, (void*)(-1), (HWND__*)Handle.ToPointer(), WM_USER);
             Module1.SysFreeString(pServerName);
             // All connection settings are stored only after a successful logon, so OnTimer
             // reconnects with the last parameters that worked.
@@ -747,10 +740,9 @@ namespace RalvaTo
         {
             _clientID = -1;
             _clientType = 0;
-            _nTimer.Stop();
+            _reLogonTimer.Stop();
             _eventTimer.Stop();
-            int res = Module1.ClientLogoff();
-            return res;
+            return Module1.ClientLogoff();
         }
 
         unsafe public int SetPumpProperties
@@ -1396,45 +1388,40 @@ namespace RalvaTo
         /// </summary>
         unsafe public string ResultString([In, MarshalAs(UnmanagedType.I4)] int Res)
         {
-            string ResStr = null;
             char* pResStr = Module1.ResultString(Res);
-            ResStr = Module1.ReadNativeString(pResStr);
+            string ResStr = Module1.ReadNativeString(pResStr);
             Module1.SysFreeString(pResStr);
             return ResStr;
         }
 
         unsafe public string PumpStateString([In, MarshalAs(UnmanagedType.I2)] short State)
         {
-            string PumpStr = null;
             char* pPumpStr = Module1.PumpStateString(State);
-            PumpStr = Module1.ReadNativeString(pPumpStr);
+            string PumpStr = Module1.ReadNativeString(pPumpStr);
             Module1.SysFreeString(pPumpStr);
             return PumpStr;
         }
 
         unsafe public string DeliveryStateString([In, MarshalAs(UnmanagedType.I2)] short State)
         {
-            string DeliveryStr = null;
             char* pDeliveryStr = Module1.DeliveryStateString(State);
-            DeliveryStr = Module1.ReadNativeString(pDeliveryStr);
+            string DeliveryStr = Module1.ReadNativeString(pDeliveryStr);
             Module1.SysFreeString(pDeliveryStr);
             return DeliveryStr;
         }
 
         unsafe public string DeliveryTypeString([In, MarshalAs(UnmanagedType.I2)] short Type)
         {
-            string DeliveryStr = null;
             char* pDeliveryStr = Module1.DeliveryTypeString(Type);
-            DeliveryStr = Module1.ReadNativeString(pDeliveryStr);
+            string DeliveryStr = Module1.ReadNativeString(pDeliveryStr);
             Module1.SysFreeString(pDeliveryStr);
             return DeliveryStr;
         }
 
         unsafe public string ReserveTypeString([In, MarshalAs(UnmanagedType.I2)] short Type)
         {
-            string ReserveStr = null;
             char* pReserveStr = Module1.ReserveTypeString(Type);
-            ReserveStr = Module1.ReadNativeString(pReserveStr);
+            string ReserveStr = Module1.ReadNativeString(pReserveStr);
             Module1.SysFreeString(pReserveStr);
             return ReserveStr;
         }
@@ -1482,9 +1469,7 @@ namespace RalvaTo
         public int GetNETVersion(ref string pVersionStr)
         {
             pVersionStr = "RalvaTo .NET package Version(2,4,0,1:B1) Built(Jan  8 2018 at 10:53:34)";
-
-            int res = 0;
-            return res;
+            return 0;
         }
 
         /// <summary>
