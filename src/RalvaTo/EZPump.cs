@@ -378,12 +378,12 @@ namespace RalvaTo
 		/// Blinks and optionally beeps while CALLING. Any other state stops the timer, so a missed
 		/// transition still ends the blinking on the next tick.
 		/// </summary>
-		private void OnTimer(object me, System.EventArgs e)
+		private void OnTimer(object sender, System.EventArgs e)
 		{
 			if(_state == TPumpState.CALLING)
 			{
 				if(_beepEnabled) Module1.MessageBeep(0xFFFFFFFF);
-				_callingOn = (_callingOn==false)?true:false;
+				_callingOn = !_callingOn;
 				Invalidate();
 			}
 			else
@@ -415,15 +415,15 @@ namespace RalvaTo
 			string numberString = null;
 			Bitmap bmp = null;
 			System.Drawing.SolidBrush Brush = null;
-			Bitmap Image1 = null;
-			Bitmap Image2 = null;
+			Bitmap nozzleBmp = null;
+			Bitmap stackBmp = null;
 			string priceString = null;
 
 			RectangleF SizeRect;
 
-			RectangleF drawRect1, gradeRect, drawRect2a, drawRect3a, drawRect3b;
-			RectangleF leftRect, rightRect;
-			RectangleF stackRect, leftStackRect;
+			RectangleF pumpRect, gradeRect, priceRect, volumeRect, valueRect;
+			RectangleF stackRect, numberRect;
+			RectangleF nozzleRect, stateRect;
 
 			float leftMargin, topMargin;
 
@@ -443,45 +443,43 @@ namespace RalvaTo
 
 			Brush = new SolidBrush( System.Drawing.Color.FromArgb(255,255,255) );
 
-			drawRect1 = new RectangleF( SizeRect.Left, SizeRect.Top, 61, SizeRect.Height );
+			pumpRect = new RectangleF( SizeRect.Left, SizeRect.Top, 61, SizeRect.Height );
 
-			rightRect = new RectangleF(	drawRect1.Left + 3, drawRect1.Top+1, 25, 17 );
-			leftRect = new RectangleF( drawRect1.Left + 29, drawRect1.Top, SizeRect.Width - 29, 10 );
-			stackRect = new RectangleF( drawRect1.Right+1, leftRect.Bottom+1, SizeRect.Width - drawRect1.Width - 1, SizeRect.Height - leftRect.Height-1 );
+			numberRect = new RectangleF(	pumpRect.Left + 3, pumpRect.Top+1, 25, 17 );
+			stackRect = new RectangleF( pumpRect.Left + 29, pumpRect.Top, SizeRect.Width - 29, 10 );
+			nozzleRect = new RectangleF( pumpRect.Right+1, stackRect.Bottom+1, SizeRect.Width - pumpRect.Width - 1, SizeRect.Height - stackRect.Height-1 );
 
 			// Measured from the bottom edge, with the 80 pixel height, volume starts at y=18,
 			// value at y=30 and price at y=42. Each is 15 pixels tall, so the rows overlap
 			// slightly.
-			drawRect3a = new RectangleF( drawRect1.Left, drawRect1.Bottom-62, drawRect1.Width-3, 15 );
-			drawRect3b = new RectangleF( drawRect1.Left, drawRect1.Bottom-50, drawRect1.Width-3, 15 );
-			drawRect2a = new RectangleF( drawRect1.Left, drawRect1.Bottom-38, drawRect1.Width-3, 15 );
-			leftStackRect = new RectangleF( drawRect1.Left + 9, drawRect1.Bottom-35, drawRect1.Width-15, 35 );
-			gradeRect = new RectangleF( drawRect1.Left+2, drawRect1.Bottom-17, drawRect1.Width-1, 17);
+			volumeRect = new RectangleF( pumpRect.Left, pumpRect.Bottom-62, pumpRect.Width-3, 15 );
+			valueRect = new RectangleF( pumpRect.Left, pumpRect.Bottom-50, pumpRect.Width-3, 15 );
+			priceRect = new RectangleF( pumpRect.Left, pumpRect.Bottom-38, pumpRect.Width-3, 15 );
+			stateRect = new RectangleF( pumpRect.Left + 9, pumpRect.Bottom-35, pumpRect.Width-15, 35 );
+			gradeRect = new RectangleF( pumpRect.Left+2, pumpRect.Bottom-17, pumpRect.Width-1, 17);
 
 			// Main image
-			if(drawRect1.IntersectsWith(e.ClipRectangle))
+			if(pumpRect.IntersectsWith(e.ClipRectangle))
 			{
 				if(_state == TPumpState.OFFLINE) bmp = _pumpOfflineBMP;
 				else bmp = _pumpBMP;
-				e.Graphics.DrawImage( bmp, drawRect1.Left, drawRect1.Top);
+				e.Graphics.DrawImage( bmp, pumpRect.Left, pumpRect.Top);
 			}
 
 			// Pump number
-			if(rightRect.IntersectsWith(e.ClipRectangle) && (_number > 0) )
+			if(numberRect.IntersectsWith(e.ClipRectangle) && (_number > 0) )
 			{
 				numberString = _number.ToString("00");
 				if(_isCurrent)
 				{
-					System.Drawing.Color fgColor = System.Drawing.Color.FromArgb(192,0,0);
-					Brush.Color = fgColor;
+					Brush.Color = System.Drawing.Color.FromArgb(192,0,0);
 				}
 				else
 				{
-					System.Drawing.Color fgColor = System.Drawing.Color.FromArgb(255,255,255);
-					Brush.Color = fgColor;
+					Brush.Color = System.Drawing.Color.FromArgb(255,255,255);
 				}
 				_drawFormat.Alignment = StringAlignment.Center;
-				e.Graphics.DrawString(numberString, _numberFont, Brush, rightRect, _drawFormat);
+				e.Graphics.DrawString(numberString, _numberFont, Brush, numberRect, _drawFormat);
 			}
 
 			// Selected delivery
@@ -492,9 +490,7 @@ namespace RalvaTo
 			price = _curPrice;
 			value = _curValue;
 			priceString = _curShortGradeName;
-			System.Drawing.Color color;
-			color = System.Drawing.Color.FromArgb(0,128,0);
-			Brush.Color = color;
+			Brush.Color = System.Drawing.Color.FromArgb(0,128,0);
 			enumerator = _deliveries.GetEnumerator();
 			// Only the first tsInPump delivery in list order is shown. The break stops later ones
 			// from overwriting it.
@@ -513,80 +509,77 @@ namespace RalvaTo
 					if(delivery._lockedBy != -1)
 					{
 						// LIGHT GREY if locked
-						System.Drawing.Color colrez = System.Drawing.Color.FromArgb(192,192,192);
-						Brush.Color = colrez;
+						Brush.Color = System.Drawing.Color.FromArgb(192,192,192);
 					}
 					// RED if the prepaid has timed out
 					else if( value < 0 || delivery.TimedOut() == true )
 					{
-						System.Drawing.Color fgColor = System.Drawing.Color.FromArgb(192,0,0);
-						Brush.Color = fgColor;
+						Brush.Color = System.Drawing.Color.FromArgb(192,0,0);
 					}
 					// BLACK if  normal delivery without red line @ side
 					else
 					{
-						System.Drawing.Color fgColor = System.Drawing.Color.FromArgb(0,0,0);
-						Brush.Color = fgColor;
+						Brush.Color = System.Drawing.Color.FromArgb(0,0,0);
 					}
 					break;
 				}
 			}
 
 			// Volume
-			if(drawRect3a.IntersectsWith(e.ClipRectangle) && volume != 0)
+			if(volumeRect.IntersectsWith(e.ClipRectangle) && volume != 0)
 			{
 				_drawFormat.Alignment = StringAlignment.Far;
-				e.Graphics.DrawString(DoubleToString(volume,"F",7,_volumeDspFormat),_valuesFont,Brush,drawRect3a,_drawFormat);
+				e.Graphics.DrawString(DoubleToString(volume,"F",7,_volumeDspFormat),_valuesFont,Brush,volumeRect,_drawFormat);
 			}
 
 			// Value
-			if(drawRect3b.IntersectsWith(e.ClipRectangle) && value != 0)
+			if(valueRect.IntersectsWith(e.ClipRectangle) && value != 0)
 			{
 				_drawFormat.Alignment = StringAlignment.Far;
-				e.Graphics.DrawString(DoubleToString(value,"C",7,_valueDspFormat),_valuesFont,Brush,drawRect3b,_drawFormat);
+				e.Graphics.DrawString(DoubleToString(value,"C",7,_valueDspFormat),_valuesFont,Brush,valueRect,_drawFormat);
 			}
 
 			// Price
-			if(drawRect2a.IntersectsWith(e.ClipRectangle) && price > 0)
+			if(priceRect.IntersectsWith(e.ClipRectangle) && price > 0)
 			{
-				string Pc;
+				string unitSuffix;
 				_drawFormat.Alignment = StringAlignment.Far;
 				// The unit suffix follows the machine's region setting, not any pump setting.
-				if (System.Globalization.RegionInfo.CurrentRegion.IsMetric == true) Pc = "/L";
-				else Pc = "/G";
-				e.Graphics.DrawString(DoubleToString(price,"C",5,_priceDspFormat) + Pc,_valuesFont,Brush,drawRect2a,_drawFormat);
+				if (System.Globalization.RegionInfo.CurrentRegion.IsMetric == true) unitSuffix = "/L";
+				else unitSuffix = "/G";
+				e.Graphics.DrawString(DoubleToString(price,"C",5,_priceDspFormat) + unitSuffix,_valuesFont,Brush,priceRect,_drawFormat);
 			}
 
 			// Nozzle
-			if(stackRect.IntersectsWith(e.ClipRectangle))
+			if(nozzleRect.IntersectsWith(e.ClipRectangle))
 			{
-				Image1 = null;
+				nozzleBmp = null;
 				// Hose 0 means no nozzle is lifted. With a nozzle lifted, DELIVERING shows no
 				// nozzle image and CANCEL_PREPAID shows the left-out image.
 				if(_curHose == 0)
 				{
-					Image1 = _nozzleInBMP;
+					nozzleBmp = _nozzleInBMP;
 				}
 				else
 				{
 					if(_state == TPumpState.DELIVERING)
 					{
-						Image1 = _noNozzleBMP;
+						nozzleBmp = _noNozzleBMP;
 					}
 					else if(_state == TPumpState.CANCEL_PREPAID)
 					{
-						Image1 = _nozzleLeftOutBMP;
+						nozzleBmp = _nozzleLeftOutBMP;
 					}
 					else
 					{
-						Image1 = _nozzleOutBMP;
+						nozzleBmp = _nozzleOutBMP;
 					}
 				}
-				e.Graphics.DrawImage( Image1, stackRect.Left, stackRect.Top);
+				e.Graphics.DrawImage( nozzleBmp, nozzleRect.Left, nozzleRect.Top);
 			}
 
 			// Count stacked records
-			if(leftRect.IntersectsWith(e.ClipRectangle))
+			if(stackRect.IntersectsWith(e.ClipRectangle))
 			{
 				stackedCount = 0;
 				enumerator = _deliveries.GetEnumerator();
@@ -601,22 +594,21 @@ namespace RalvaTo
 				// more, uses the Stack5 image.
 				switch(stackedCount)
 				{
-					case 4	: Image2 = _stack4BMP; break;
-					case 3	: Image2 = _stack3BMP; break;
-					case 2	: Image2 = _stack2BMP; break;
-					case 1	: Image2 = _stack1BMP; break;
-					case 0	: Image2 = _stack0BMP; break;
-					default	: Image2 = _stack5BMP; break;
+					case 4	: stackBmp = _stack4BMP; break;
+					case 3	: stackBmp = _stack3BMP; break;
+					case 2	: stackBmp = _stack2BMP; break;
+					case 1	: stackBmp = _stack1BMP; break;
+					case 0	: stackBmp = _stack0BMP; break;
+					default	: stackBmp = _stack5BMP; break;
 				}
-				e.Graphics.DrawImage( Image2, leftRect.Left, leftRect.Top);
+				e.Graphics.DrawImage( stackBmp, stackRect.Left, stackRect.Top);
 			}
 
 			// Price level and grade of hose
 			if(gradeRect.IntersectsWith(e.ClipRectangle) && priceString != null && priceString.Length > 0)
 			{
-				System.Drawing.Color fgColor = System.Drawing.Color.FromArgb(255,255,255);
 				System.Drawing.SizeF drawSize;
-				Brush.Color = fgColor;
+				Brush.Color = System.Drawing.Color.FromArgb(255,255,255);
 				_drawFormat.Alignment = StringAlignment.Center;
 				drawFont = _textFontLG;
 				drawSize = e.Graphics.MeasureString(priceString, drawFont );
@@ -630,11 +622,11 @@ namespace RalvaTo
 			}
 
 			// Pump state image
-			if(leftStackRect.IntersectsWith(e.ClipRectangle))
+			if(stateRect.IntersectsWith(e.ClipRectangle))
 			{
 				bmp = null;
-				topMargin = leftStackRect.Top;
-				leftMargin = leftStackRect.Left;
+				topMargin = stateRect.Top;
+				leftMargin = stateRect.Left;
 
 				// Error, calling, stopped and prepay-wait states win over the reservation icons.
 				// The reservation is only consulted for other states, and LOCKEDBYOTHER shows the
@@ -805,10 +797,10 @@ namespace RalvaTo
 		{
 			string Buf = null;
 			int i;
-			string pC;
-			string tC = null;
+			string currencySymbol;
+			string groupSeparator = null;
 
-			pC = null;
+			currencySymbol = null;
 
 			short Dec = (short)(this.FormatToDecimals(f));
 			// With no decimals there is one character less to give, so Width is reduced by one.
@@ -824,28 +816,28 @@ namespace RalvaTo
 					
 				Buf = Buf.Remove(i, 1);
 			}
-			tC = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyGroupSeparator;
+			groupSeparator = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyGroupSeparator;
 			while (Buf.Length > Width)
 			{
-			    i = Buf.IndexOf(tC );
+			    i = Buf.IndexOf(groupSeparator );
 				if (i < 0)
 					break;
 
-				Buf = Buf.Remove(i, tC.Length);
+				Buf = Buf.Remove(i, groupSeparator.Length);
 			}
-			pC = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencySymbol;
+			currencySymbol = System.Globalization.NumberFormatInfo.CurrentInfo.CurrencySymbol;
 			// Only the first occurrence of the currency symbol is removed, and only if the text is
 			// still too long.
 			if (Buf.Length > Width)
 			{
-			   i = Buf.IndexOf(pC );
+			   i = Buf.IndexOf(currencySymbol );
 				if (i >= 0)
-					Buf = Buf.Remove(i, pC.Length);
+					Buf = Buf.Remove(i, currencySymbol.Length);
 			}
 			// This last cut keeps the rightmost characters, so any leading digits are lost from
 			// numbers that are still too wide.
 			if (Buf.Length > Width)
-				Buf = Buf.Substring((int)(Buf.Length - Width), Width);
+				Buf = Buf.Substring(Buf.Length - Width, Width);
 
 			return Buf;
 		}
@@ -905,7 +897,7 @@ namespace RalvaTo
 									// figures.
 									if( preForm.HoseMask() == 0 || preForm.Limit() == 0.0 )
 									{
-										LoadPreset((short)TPresetType.VALUE_PRESET, 0.0, (short) 0xFF, (short) 1);
+										LoadPreset((short)TPresetType.VALUE_PRESET, 0.0, 0xFF, 1);
 									}
 									else
 									{
@@ -1170,13 +1162,13 @@ namespace RalvaTo
 			int curHosePhysicalNumber = 0;
 			int curHoseNumber = 0;
 			int physicalNumber = 0;
-			short PAS;
-			short VAS;
-			short VOS;
+			short priceFormat;
+			short valueFormat;
+			short volumeFormat;
 
-			PAS = 0;
-			VOS = 0;
-			VAS = 0;
+			priceFormat = 0;
+			volumeFormat = 0;
+			valueFormat = 0;
 
 			if( (_EZClient != null) && (_ID != -1) )
 			{
@@ -1190,13 +1182,13 @@ namespace RalvaTo
 				}
 
 				if( _EZClient.GetPumpProperties( _ID, ref _number, ref _name,
-					ref _physicalNumber, ref _side, ref _address, ref _priceLevel1, ref _priceLevel2, ref PAS, ref VOS,
-					ref VAS, ref _type, ref _portID, ref _attendantID,
+					ref _physicalNumber, ref _side, ref _address, ref _priceLevel1, ref _priceLevel2, ref priceFormat, ref volumeFormat,
+					ref valueFormat, ref _type, ref _portID, ref _attendantID,
 					ref _authMode, ref _stackMode, ref _prepayAllowed, ref _preauthAllowed) == 0)
 				{
-					_valueDspFormat	= (TDisplayFormat)VAS;
-					_volumeDspFormat	= (TDisplayFormat)VOS;
-					_priceDspFormat	= (TDisplayFormat)PAS;
+					_valueDspFormat	= (TDisplayFormat)valueFormat;
+					_volumeDspFormat	= (TDisplayFormat)volumeFormat;
+					_priceDspFormat	= (TDisplayFormat)priceFormat;
 					// Server strings come padded, so names are trimmed before being compared or
 					// drawn.
 					_name = _name.Trim();
@@ -1364,7 +1356,7 @@ namespace RalvaTo
 		{
 			get
 			{
-				return (short)_type;
+				return _type;
 			}
 		}
 
@@ -1452,7 +1444,7 @@ namespace RalvaTo
 		{
 			get
 			{
-				return (short)_authMode;
+				return _authMode;
 			}
 		}
 
@@ -1460,7 +1452,7 @@ namespace RalvaTo
 		{
 			get
 			{
-				return (short)_stackMode;
+				return _stackMode;
 			}
 		}
 
@@ -1468,7 +1460,7 @@ namespace RalvaTo
 		{
 			get
 			{
-				return (short)_prepayAllowed;
+				return _prepayAllowed;
 			}
 		}
 
@@ -1476,7 +1468,7 @@ namespace RalvaTo
 		{
 			get
 			{
-				return (short)_preauthAllowed;
+				return _preauthAllowed;
 			}
 		}
 
@@ -1500,7 +1492,7 @@ namespace RalvaTo
 		{
 			get
 			{
-				return (int)_reservedBy;
+				return _reservedBy;
 			}
 		}
 
@@ -2056,18 +2048,14 @@ namespace RalvaTo
 			}
 			else if(_curPrice !=Price)
 			{
-				System.Drawing.Rectangle rre3;
-				rre3 = new System.Drawing.Rectangle(6,19,50,37);
-				Invalidate(rre3);
+				Invalidate(new System.Drawing.Rectangle(6,19,50,37));
 			}
 			else if(
 						_curVolume !=Volume || 
 						_curValue !=Value 
 		    		)
 			{
-				System.Drawing.Rectangle rre2;
-				rre2 = new System.Drawing.Rectangle(6,19,50,25);
-				Invalidate(rre2);
+				Invalidate(new System.Drawing.Rectangle(6,19,50,25));
 			}
 			
 			// This has to come before the assignment to _state. See CheckForCallingState.
@@ -2288,7 +2276,7 @@ namespace RalvaTo
 			else
 			{
 				// Update existing record if found.
-				bool doAdd = false;
+				bool found = false;
 
 				enumerator = _deliveries.GetEnumerator();
 				while(enumerator.MoveNext())
@@ -2312,13 +2300,13 @@ namespace RalvaTo
 							_deliveries.Remove(delivery);
 						}
 
-						doAdd = true;
+						found = true;
 						break;
 					}
 				}
 
 				// Else add new delivery if clientstate.
-				if( !doAdd )
+				if( !found )
 				{
 					if(DeliveryState == (short)ETransactionState.tsInPump
 					|| DeliveryState == (short)ETransactionState.tsClosedEx )
@@ -2344,9 +2332,7 @@ namespace RalvaTo
 			// stack icon area is repainted.
 			if(oldState == (short)ETransactionState.tsClosedEx)
 			{
-				System.Drawing.Rectangle rre;
-				rre = new System.Drawing.Rectangle(28,0,62,12);
-				Invalidate(rre);
+				Invalidate(new System.Drawing.Rectangle(28,0,62,12));
 			}
 			else
 			{
@@ -2401,7 +2387,7 @@ namespace RalvaTo
 			}
 			get
 			{
-				return _isCurrent==true?true:false;
+				return _isCurrent;
 			}
 		}
 
