@@ -307,11 +307,11 @@ namespace RalvaTo
 
 			// Pixels of this colour in every bitmap become transparent, so the images must use it
 			// for their background.
-			Color	tmpColor = System.Drawing.Color.FromArgb(128,0,128);
-			_tankBMP.MakeTransparent  (tmpColor);
-			_errorBMP.MakeTransparent (tmpColor);
-			_fallingBMP.MakeTransparent(tmpColor);
-			_risingBMP.MakeTransparent(tmpColor);
+			Color	ColorKey = System.Drawing.Color.FromArgb(128,0,128);
+			_tankBMP.MakeTransparent  (ColorKey);
+			_errorBMP.MakeTransparent (ColorKey);
+			_fallingBMP.MakeTransparent(ColorKey);
+			_risingBMP.MakeTransparent(ColorKey);
 			
 			// Text is neither wrapped nor clipped to its layout rectangle, so long values may draw
 			// beyond it.
@@ -367,7 +367,7 @@ namespace RalvaTo
 			_EZClient			= null;
 			// In this constructor only State 0 counts as not responding. LoadProperties and
 			// StatusEventSink also treat state 4 that way.
-			_isResponding		= (State == 0) ? false : true;
+			_isResponding		= State != 0;
 			// InitializeControl loads the bitmaps and fonts. If any of them fails, the partly
 			// built control is disposed before the exception is passed on.
 			try
@@ -462,8 +462,6 @@ namespace RalvaTo
 		/// </summary>
 		public void LoadProperties()
 		{
-			short iState;
-
 			if ((_EZClient != null) && (_ID != -1))
 			{
 				// The control registers with the client on every load, including reloads triggered
@@ -505,10 +503,9 @@ namespace RalvaTo
 					{
 						// The name is trimmed because the value returned may carry padding.
 						_name = _name.Trim();
-						iState = _state;
 						// States 0 and 4 both mean the tank is drawn as not responding; every
 						// other state counts as responding.
-						_isResponding  = ((iState != 0) && (iState != 4)) ? (bool) true : (bool) false;
+						_isResponding  = (_state != 0) && (_state != 4);
 						Invalidate ();
 					}
 					else
@@ -829,7 +826,7 @@ namespace RalvaTo
 							  short State,
 							  int AlarmsMask)
 		{
-			bool again;
+			bool changed;
 
 			// A tank number of 0 means unconfigured. This retries the full load through the client
 			// before the readings are applied, for example when the control was linked before the
@@ -844,7 +841,7 @@ namespace RalvaTo
 			// State (0 and 4 count as not responding), so a state change alone also triggers a
 			// repaint. Exact double equality is used, so any change in a reading, however small,
 			// counts.
-			again =!( (_gaugeVolume == GaugeVolume) &&
+			changed =!( (_gaugeVolume == GaugeVolume) &&
 					  (_gaugeTCVolume == GaugeTCVolume) &&
 					  (_gaugeUllage == GaugeUllage) &&
 					  (_gaugeTemperature == GaugeTemperature) &&
@@ -853,12 +850,12 @@ namespace RalvaTo
 					  (_gaugeWaterLevel == GaugeWaterLevel) &&
 					  (_state == State) &&
 					  (_alarmsMask == AlarmsMask) &&
-					 (_isResponding == ( ((State != 0) && (State != 4)) ? (bool) true : (bool) false ) ) );
+					 (_isResponding == ((State != 0) && (State != 4)) ) );
 
 
 			// Repaint only on a real change. The field updates that follow still happen either
 			// way, and the control repaints later with the stored values.
-			if (again)
+			if (changed)
 			{
 				Invalidate ();
 			}
@@ -884,7 +881,7 @@ namespace RalvaTo
 				_gradeName = GradeName;
 				_capacity = Capacity;
 				_diameter = Diameter;
-				_isResponding = ((State != 0) && (State != 4)) ? (bool) true : (bool) false;
+				_isResponding = (State != 0) && (State != 4);
 			}
 			// The three events are raised in this order: Ex2 when State is not negative, Ex only
 			// for a configured tank number, and the basic event always. Subscribers to several
