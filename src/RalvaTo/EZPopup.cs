@@ -34,50 +34,38 @@ internal class EZPopup : System.Windows.Forms.Form {
         this.StartPosition = FormStartPosition.CenterParent;
 
      // Locate Buttons
-        int verticalcenter = _backGroundBmp.Height - _cancelButton.Height - 8; // 8 pixel margin bottom
+        int buttonTop = _backGroundBmp.Height - _cancelButton.Height - 8; // 8 pixel margin bottom
         // Each button slot is the Cancel button's width plus 7 pixels, starting 8 pixels in. With
         // a 60-pixel button the lefts are 8, 75, 142 and 209, so all four buttons must share that
         // width.
         int EZButtonWidth = _cancelButton.Width + (ButtonOffset - 1);
-        Point buttonPoint0 = new Point(EZButtonWidth * 0 + ButtonOffset, verticalcenter);
-        _stopButton.Location        = buttonPoint0;
-        Point buttonPoint1 = new Point(EZButtonWidth * 1 + ButtonOffset, verticalcenter);
-        _authButton.Location        = buttonPoint1;
-        Point buttonPoint2 = new Point(EZButtonWidth * 2 + ButtonOffset, verticalcenter);
-        _stackButton.Location       = buttonPoint2;
-        Point buttonPoint3 = new Point(EZButtonWidth * 3 + ButtonOffset, verticalcenter);
-        _cancelButton.Location      = buttonPoint3;
+        _stopButton.Location        = new Point(EZButtonWidth * 0 + ButtonOffset, buttonTop);
+        _authButton.Location        = new Point(EZButtonWidth * 1 + ButtonOffset, buttonTop);
+        _stackButton.Location       = new Point(EZButtonWidth * 2 + ButtonOffset, buttonTop);
+        _cancelButton.Location      = new Point(EZButtonWidth * 3 + ButtonOffset, buttonTop);
 
-        Point listPoint = new Point(8, 28);
-        _delList.Location           = listPoint;
+        _delList.Location           = new Point(8, 28);
         // The list fills the background less the header row and the button strip.
-        Size listSize = new Size(_backGroundBmp.Size.Width-15, _backGroundBmp.Size.Height-80);
-        _delList.Size               = listSize;
+        _delList.Size               = new Size(_backGroundBmp.Size.Width-15, _backGroundBmp.Size.Height-80);
         _delList.ScrollAlwaysVisible = true;
 
         _descLabel.BorderStyle      = BorderStyle.Fixed3D;
         _descLabel.TextAlign        = ContentAlignment.MiddleCenter;
         _descLabel.Text             = _pEZPump.PumpName;
-        Size labelsize0 = new Size(120, 18);
-        _descLabel.Size             = labelsize0;
-        Point labelpoint0 = new Point(6, 5);
-        _descLabel.Location         = labelpoint0;
+        _descLabel.Size             = new Size(120, 18);
+        _descLabel.Location         = new Point(6, 5);
 
         _volumeLabel.BorderStyle    = BorderStyle.Fixed3D;
         _volumeLabel.TextAlign      = ContentAlignment.MiddleRight;
         _volumeLabel.Text           = Utils.LoadStr(EZString.EZ_STR_VOLUME);
-        Size labelsize1 = new Size(62, 18);
-        _volumeLabel.Size           = labelsize1;
-        Point labelpoint1 = new Point(127, 5);
-        _volumeLabel.Location       = labelpoint1;
+        _volumeLabel.Size           = new Size(62, 18);
+        _volumeLabel.Location       = new Point(127, 5);
 
         _valueLabel.BorderStyle     = BorderStyle.Fixed3D;
         _valueLabel.TextAlign       = ContentAlignment.MiddleRight;
         _valueLabel.Text            = Utils.LoadStr(EZString.EZ_STR_VALUE);
-        Size labelsize2 = new Size(65, 18);
-        _valueLabel.Size            = labelsize2;
-        Point labelpoint2 = new Point(190, 5);
-        _valueLabel.Location        = labelpoint2;
+        _valueLabel.Size            = new Size(65, 18);
+        _valueLabel.Location        = new Point(190, 5);
 
         this.Controls.Add(_cancelButton);
         this.Controls.Add(_authButton);
@@ -114,7 +102,7 @@ internal class EZPopup : System.Windows.Forms.Form {
     public override void Refresh() {
         bool anyCurrentDelivery;
         int cDel;
-       IEnumerator enumerator1 = null;
+       IEnumerator enumerator = null;
         byte auth;
         byte stop;
         byte stack;
@@ -123,41 +111,42 @@ internal class EZPopup : System.Windows.Forms.Form {
         pDel = null;
 
         anyCurrentDelivery = false;
-        // Stops at the first delivery in state 1, and all three button rules below rely on it.
-        enumerator1 = _pEZPump._deliveries.GetEnumerator();
-        while (enumerator1.MoveNext()) { thisDel = (EZDelivery)enumerator1.Current;
-            if (thisDel._deliveryState == 1) {
+        // Stops at the first delivery in tsInPump, and all three button rules below rely on it.
+        enumerator = _pEZPump._deliveries.GetEnumerator();
+        while (enumerator.MoveNext()) { thisDel = (EZDelivery)enumerator.Current;
+            if (thisDel._deliveryState == (short)ETransactionState.tsInPump) {
                 anyCurrentDelivery = true;
                 break;
                 }
             }
 
-        // Authorise is enabled in states 6 and 3, and in state 5 in preset popup mode only (where
-        // DoPopup opens the keypad), when no delivery is current; in state 9 always.
-        if (( _pEZPump.PumpState!=6 || anyCurrentDelivery)   &&
-            ( _pEZPump.PumpState!=3 || anyCurrentDelivery)   &&
-            ( _pEZPump.PumpState!=5 || anyCurrentDelivery || _pEZPump.PopupMode!=EZPump.VPopupMode.POPUP_PRESET) &&
-            ( _pEZPump.PumpState!=9)) {
+        // Authorise is enabled while CALLING or LOCKEDBYOTHER, and while AUTHORISED in preset popup
+        // mode only (where DoPopup opens the keypad), when no delivery is current; when STOPPED
+        // always.
+        if (( _pEZPump.PumpState!=(short)TPumpState.CALLING || anyCurrentDelivery)   &&
+            ( _pEZPump.PumpState!=(short)TPumpState.LOCKEDBYOTHER || anyCurrentDelivery)   &&
+            ( _pEZPump.PumpState!=(short)TPumpState.AUTHORISED || anyCurrentDelivery || _pEZPump.PopupMode!=EZPump.VPopupMode.POPUP_PRESET) &&
+            ( _pEZPump.PumpState!=(short)TPumpState.STOPPED)) {
             auth = 0;
             } else {
             auth = 1;
             }
-        _authButton.Enabled = auth!=0 ? true : false;
+        _authButton.Enabled = auth!=0;
 
-        // Stop is enabled in states 3, 5, 6, 7, 8 and 10, and in state 9 only while a hose is in
-        // use.
-        if (( _pEZPump.PumpState!=3)      &&
-            ( _pEZPump.PumpState!=5)      &&
-            ( _pEZPump.PumpState!=6)      &&
-            ((_pEZPump.PumpState!=9) || (_pEZPump.CurHoseID == -1))  &&
-            ( _pEZPump.PumpState!=7)      &&
-            ( _pEZPump.PumpState!=8)      &&
-            ( _pEZPump.PumpState!=10)) {
+        // Stop is enabled while LOCKEDBYOTHER, AUTHORISED, CALLING, STARTING, DELIVERING or BUSY,
+        // and while STOPPED only with a hose in use.
+        if (( _pEZPump.PumpState!=(short)TPumpState.LOCKEDBYOTHER)      &&
+            ( _pEZPump.PumpState!=(short)TPumpState.AUTHORISED)      &&
+            ( _pEZPump.PumpState!=(short)TPumpState.CALLING)      &&
+            ((_pEZPump.PumpState!=(short)TPumpState.STOPPED) || (_pEZPump.CurHoseID == -1))  &&
+            ( _pEZPump.PumpState!=(short)TPumpState.STARTING)      &&
+            ( _pEZPump.PumpState!=(short)TPumpState.DELIVERING)      &&
+            ( _pEZPump.PumpState!=(short)TPumpState.BUSY)) {
             stop = 0;
             } else {
             stop = 1;
             }
-        _stopButton.Enabled = stop!=0 ? true : false;
+        _stopButton.Enabled = stop!=0;
 
         // Stacking needs a current delivery and stack mode 2 or 3.
         if (anyCurrentDelivery && (_pEZPump.StackMode == 2 ||
@@ -166,7 +155,7 @@ internal class EZPopup : System.Windows.Forms.Form {
             } else {
             stack = 0;
             }
-        _stackButton.Enabled = stack!=0 ? true : false;
+        _stackButton.Enabled = stack!=0;
 
         _delList.BeginUpdate();
         _delList.Items.Clear();
@@ -186,8 +175,7 @@ internal class EZPopup : System.Windows.Forms.Form {
     private EZDelivery _selectedDelivery;
     public EZDelivery SelectedDelivery {
         get {
-            EZDelivery pRetDel = _selectedDelivery;
-            return pRetDel;
+            return _selectedDelivery;
             }
         }
 
