@@ -36,8 +36,7 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
         brush = new SolidBrush(this.BackColor);
 
         if ((e.State & DrawItemState.Selected)==DrawItemState.Selected) {
-            Color color = Color.FromArgb(160, 160, 160);
-            brush.Color = color;
+            brush.Color = Color.FromArgb(160, 160, 160);
 			}
 
 		e.Graphics.FillRectangle(brush, e.Bounds);
@@ -53,26 +52,20 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
 		RectangleF valueRect = new RectangleF(volumeRect.Right,         pointRect.Top+7, e.Bounds.Right-volumeRect.Right+1, pointRect.Height);
 
         graphic = null;
-        {
-		    Color          color = Color.FromArgb(0, 0, 0);
-	        brush.Color = color;
-        }
+        brush.Color = Color.FromArgb(0, 0, 0);
         // Icon precedence is locked, timed out, current, refund; only the first match is drawn, so
         // a locked refund shows the lock.
         if (eZDelivery._lockedBy!=-1) {
             graphic = _lockedBMP;
-		    Color          color = Color.FromArgb(192, 192, 192);
-	        brush.Color = color;
+		    brush.Color = Color.FromArgb(192, 192, 192);
         } else if (eZDelivery.TimedOut()) {
             graphic = _warningBMP;
-		    Color          color = Color.FromArgb(192, 0, 0);
-	        brush.Color = color;
-        } else if (eZDelivery._deliveryState==1) {
+		    brush.Color = Color.FromArgb(192, 0, 0);
+        } else if (eZDelivery._deliveryState==(short)ETransactionState.tsInPump) {
             graphic = _currentBMP;
         } else if (eZDelivery._deliveryType==3) {
             graphic = _refundBMP;
-		    Color          color = Color.FromArgb(192, 0, 0);
-		    brush.Color = color;
+		    brush.Color = Color.FromArgb(192, 0, 0);
         }
 
 		if (graphic!=null) {
@@ -122,9 +115,8 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
     protected override void OnKeyPress(KeyPressEventArgs e) {
         base.OnKeyPress (e);
         switch(e.KeyChar) {
-            case (char)13 /*ENTER*/:
+            case '\r':
                 EZDelivery pDel = null;
-                pDel = null;
                 if (this.SelectedIndex>=0) {
                     pDel = (EZDelivery)Items[this.SelectedIndex];
                     }
@@ -133,17 +125,17 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
                     }
                 break;
 
-            case (char)49 /*1*/:
-            case (char)50 /*2*/:
-            case (char)51 /*3*/:
-            case (char)52 /*4*/:
-            case (char)53 /*5*/:
-            case (char)54 /*6*/:
-            case (char)55 /*7*/:
-            case (char)56 /*8*/:
-            case (char)57 /*9*/:
+            case '1':
+            case '2':
+            case '3':
+            case '4':
+            case '5':
+            case '6':
+            case '7':
+            case '8':
+            case '9':
                 // Key '1' maps to index 0; keys beyond the item count are ignored.
-                short pos = (short)((sbyte)e.KeyChar-49);
+                short pos = (short)(e.KeyChar-'1');
                 if (pos<this.Items.Count) {
                     this.SelectedIndex = pos;
                     pDel = null;
@@ -164,7 +156,6 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
     protected override void OnClick(EventArgs e) {
         base.OnClick (e);
         EZDelivery pDel = null;
-        pDel = null;
         if (this.SelectedIndex>=0) {
             pDel = (EZDelivery)Items[this.SelectedIndex];
             }
@@ -187,11 +178,11 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
 
 		 {
 		    // This magenta marks the transparent pixels in the icon bitmaps.
-		    Color transp = Color.FromArgb(128, 0, 128);
-            _warningBMP.MakeTransparent(transp);
-            _currentBMP.MakeTransparent(transp);
-            _lockedBMP.MakeTransparent(transp);
-            _refundBMP.MakeTransparent(transp);
+		    Color ColorKey = Color.FromArgb(128, 0, 128);
+            _warningBMP.MakeTransparent(ColorKey);
+            _currentBMP.MakeTransparent(ColorKey);
+            _lockedBMP.MakeTransparent(ColorKey);
+            _refundBMP.MakeTransparent(ColorKey);
         }
 		_drawFormat.FormatFlags = StringFormatFlags.NoWrap;
 
@@ -203,8 +194,8 @@ internal class EZDelListBox : System.Windows.Forms.ListBox {
 
     public event DeliverySelectedHandler DeliverySelected;
       protected void raise_DeliverySelected(EZDelivery pDel) {
-        DeliverySelectedHandler temp     = DeliverySelected;
-        if (temp!=null) temp(pDel);
+        DeliverySelectedHandler handler  = DeliverySelected;
+        if (handler!=null) handler(pDel);
     }
 public EZDelListBox(EZPump pEZPump) {
     _pEZPump = pEZPump;
