@@ -40,8 +40,7 @@ internal class EZButton : System.Windows.Forms.Button {
                 FontSize        = 12;
             }
             _font           = new Font("Arial", FontSize);
-            Color          color = Color.Black;
-            _brush         = new SolidBrush(color);
+            _brush         = new SolidBrush(Color.Black);
             _format         = new StringFormat();
             _format.Alignment        = StringAlignment.Center;
             _format.LineAlignment    = StringAlignment.Center;
@@ -54,9 +53,7 @@ internal class EZButton : System.Windows.Forms.Button {
         }
    private bool _down;
    public char HotKey() { 
-        char hotkey;
-        hotkey = _hotKey;
-        return (hotkey); 
+        return _hotKey;
         }
     private char _hotKey;
     private Font _font;

@@ -34,8 +34,7 @@ internal class EZCheckBox : System.Windows.Forms.CheckBox {
             //set the font
             _font           = new Font("Arial", FontSize);
             
-            Color          color = Color.Black;
-            _brush         = new SolidBrush(color);
+            _brush         = new SolidBrush(Color.Black);
             _format         = new StringFormat();
             _format.Alignment        = StringAlignment.Center;
             _format.LineAlignment    = StringAlignment.Center;

@@ -96,8 +96,7 @@ namespace RalvaTo
 
                 FormBorderStyle = FormBorderStyle.None;
 
-                Size size = _backGroundBmp.Size;
-                Size = size;
+                Size = _backGroundBmp.Size;
 
                 MaximizeBox = false;
                 MinimizeBox = false;
@@ -119,7 +118,7 @@ namespace RalvaTo
                 for (int hoseIdx = 1; hoseIdx <= 4; hoseIdx += 1)
                 {
                     hoseGrade   = null;
-				    int mask    = _pEZPump.GetHoseGrade(hoseIdx, ref hoseGrade);
+				    int err     = _pEZPump.GetHoseGrade(hoseIdx, ref hoseGrade);
 
                     switch (hoseIdx)
                     {
@@ -141,11 +140,11 @@ namespace RalvaTo
                         break;
                     }
                     Controls.Add(hoseButton);
-                    // A hose whose grade lookup returns a nonzero mask is disabled and unchecked,
-                    // so the operator cannot add it to HoseMask. Only hoses that report 0 start
-                    // enabled and checked.
-                    hoseButton.Enabled   = (mask == 0) ? true : false;
-                    hoseButton.Checked   = (mask == 0) ? true : false;
+                    // A hose whose grade lookup fails is disabled and unchecked, so the operator
+                    // cannot add it to HoseMask. Only hoses that report 0 start enabled and
+                    // checked.
+                    hoseButton.Enabled   = err == 0;
+                    hoseButton.Checked   = err == 0;
                 }
 
                 // Escape maps to the cancel button, which closes the dialog with
@@ -156,49 +155,49 @@ namespace RalvaTo
 
                 // Column pitch is one button width plus the margin, less one pixel, so
                 // neighbouring buttons overlap their borders by a pixel.
-                int columns     = _cancelButton.Width + ButtonOffset - 1;
-                int linesTall   = _cancelButton.Height + ButtonOffset - 1;
+                int columnPitch = _cancelButton.Width + ButtonOffset - 1;
+                int rowPitch    = _cancelButton.Height + ButtonOffset - 1;
 
                 // The layout is built upward from the bottom row, so every row depends on the
                 // cancel button's bitmap height and on the background height.
                 int y0          = _backGroundBmp.Height - _cancelButton.Height - ButtonOffset;
 
-                _authButton.Location     = new Point(columns * 0 + ButtonOffset, y0);
-                _presetButton.Location   = new Point(columns   + ButtonOffset, y0);
-                _cancelButton.Location   = new Point(columns * 2 + ButtonOffset, y0);
+                _authButton.Location     = new Point(columnPitch * 0 + ButtonOffset, y0);
+                _presetButton.Location   = new Point(columnPitch   + ButtonOffset, y0);
+                _cancelButton.Location   = new Point(columnPitch * 2 + ButtonOffset, y0);
 
                 // The extra 3 pixels separate the action row (Auth, Preset, Cancel) from the
                 // keypad.
-                y0 -= linesTall + 3;
+                y0 -= rowPitch + 3;
 
-                _CLRButton.Location      = new Point(columns * 0 + ButtonOffset, y0);
-                _0Button.Location        = new Point(columns   + ButtonOffset, y0);
-                _decimalButton.Location  = new Point(columns * 2 + ButtonOffset, y0);
+                _CLRButton.Location      = new Point(columnPitch * 0 + ButtonOffset, y0);
+                _0Button.Location        = new Point(columnPitch   + ButtonOffset, y0);
+                _decimalButton.Location  = new Point(columnPitch * 2 + ButtonOffset, y0);
 
-                y0 -= linesTall;
+                y0 -= rowPitch;
 
-                _7Button.Location        = new Point(columns * 0 + ButtonOffset, y0);
-                _8Button.Location        = new Point(columns   + ButtonOffset, y0);
-                _9Button.Location        = new Point(columns * 2 + ButtonOffset, y0);
+                _7Button.Location        = new Point(columnPitch * 0 + ButtonOffset, y0);
+                _8Button.Location        = new Point(columnPitch   + ButtonOffset, y0);
+                _9Button.Location        = new Point(columnPitch * 2 + ButtonOffset, y0);
 
-                y0 -= linesTall;
+                y0 -= rowPitch;
 
-                _4Button.Location        = new Point(columns * 0 + ButtonOffset, y0);
-                _5Button.Location        = new Point(columns   + ButtonOffset, y0);
-                _6Button.Location        = new Point(columns * 2 + ButtonOffset, y0);
+                _4Button.Location        = new Point(columnPitch * 0 + ButtonOffset, y0);
+                _5Button.Location        = new Point(columnPitch   + ButtonOffset, y0);
+                _6Button.Location        = new Point(columnPitch * 2 + ButtonOffset, y0);
 
-                y0 -= linesTall;
+                y0 -= rowPitch;
 
-                _1Button.Location        = new Point(columns * 0 + ButtonOffset, y0);
-                _2Button.Location        = new Point(columns   + ButtonOffset, y0);
-                _3Button.Location        = new Point(columns * 2 + ButtonOffset, y0);
+                _1Button.Location        = new Point(columnPitch * 0 + ButtonOffset, y0);
+                _2Button.Location        = new Point(columnPitch   + ButtonOffset, y0);
+                _3Button.Location        = new Point(columnPitch * 2 + ButtonOffset, y0);
 
                 // Uses the hose bitmap height rather than the keypad pitch, because hose buttons
                 // use their own bitmap. The extra 3 pixels set the hose block apart from the
                 // keypad.
                 y0 -= _hose3Button.Height + ButtonOffset - 1 + 3;
 
-                _hose3Button.Location    = new Point(columns * 0 + ButtonOffset, y0);
+                _hose3Button.Location    = new Point(columnPitch * 0 + ButtonOffset, y0);
                 // The second hose column starts at one hose width plus 15 pixels, not at the
                 // keypad column pitch.
                 _hose4Button.Location    = new Point(_hose3Button.Width + 16 - 1, y0);
@@ -279,11 +278,9 @@ namespace RalvaTo
                 return;
             }
 
-            Size size       = _backGroundBmp.Size;
-
             // Resets ClientSize on every paint so the client area always matches the background
             // bitmap, whatever the border settings have done to the outer size.
-            ClientSize      = size;
+            ClientSize      = _backGroundBmp.Size;
 
             e.Graphics.DrawImage(_backGroundBmp, 0, 0);
 
@@ -303,11 +300,7 @@ namespace RalvaTo
         /// </summary>
         public void ButtonClick(Object Sender, EventArgs Args)
         {
-            EZButton button = null;
-
-            button = (EZButton) Sender;
-
-            ProcessKeyPress(button.HotKey());
+            ProcessKeyPress(((EZButton) Sender).HotKey());
         }
 
         /// <summary>
