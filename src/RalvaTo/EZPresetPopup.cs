@@ -224,10 +224,6 @@ namespace RalvaTo
                 // picks volume.
                 _valueButton.Checked     = true;
 
-                // Hose 1 starts on only when the loop above left it enabled, so a disabled hose 1
-                // never sets bit 0x01 in HoseMask.
-                _hose1Button.Checked     = _hose1Button.Enabled;
-
                 _CLRButton.Click         += new EventHandler(ButtonClick);
                 _decimalButton.Click     += new EventHandler(ButtonClick);
                 _0Button.Click           += new EventHandler(ButtonClick);
